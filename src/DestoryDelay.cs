@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+
+public class DestoryDelay : MonoBehaviour
+{
+	public float DelayTime;
+
+	private void OnEnable()
+	{
+		GameEventManager.ClearAll += new GameEventManager.GameEvent(this.ClearAll);
+		base.Invoke("DES", this.DelayTime);
+	}
+
+	private void OnDisable()
+	{
+		GameEventManager.ClearAll -= new GameEventManager.GameEvent(this.ClearAll);
+	}
+
+	private void ClearAll()
+	{
+		base.CancelInvoke("DES");
+		UnityEngine.Object.Destroy(base.gameObject);
+	}
+
+	private void DES()
+	{
+		UnityEngine.Object.Destroy(base.gameObject);
+	}
+}

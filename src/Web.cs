@@ -1,0 +1,6 @@
+using UnityEngine;
+/// <summary>
+/// No members; attaching it to an object adds no behaviour.
+/// </summary>
+public class Web : MonoBehaviour {
+}
