@@ -41,7 +41,7 @@ public class AchievementCtrl : MonoBehaviour {
     // paired with a disable.
     SceneCtrl.SecondScenceNum ++;
     ChallengeChoose.bo_choosestage = false;
-    if (SceneCtrl.CurrentScene == SceneCtrl.SceneName.mushroomsecen) {
+    if (SceneCtrl.CurrentScene == SceneCtrl.SceneName.Title) {
       CSTransform.SetLocalPositionX(transform, -15f);
     }
     else {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using System.Collections;
-using CSFramework;
 
 public class SceneCtrl : MonoBehaviour 
 {

@@ -1,0 +1,161 @@
+// Stand-in for the maker's ad, billing and analytics SDK (TJSDK, BelviNia.Tools.TJSingleton<T>,
+// AdLocation, TJMain for icon ads, BelviNia.EvviTec.Ads.LockAds). Each call logs one line. There
+// are no ads here, and billing answers unpaid: only a test may set TJSDK.TestPaid.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BelviNia.Tools
+{
+	/// <summary>One shared instance of T, made on first use.</summary>
+	public class TJSingleton<T> where T : class, new()
+	{
+		static T instance;
+
+		public static T Instance
+		{
+			get
+			{
+				if (instance == null) instance = new T();
+				return instance;
+			}
+		}
+	}
+}
+
+/// <summary>Where the SDK's ads may show.</summary>
+public class AdLocation
+{
+	public enum AdLocState { Open, Close }
+}
+
+/// <summary>The SDK: setup, quit, analytics events, billing, interstitial and banner ads. Reached as
+/// TJSDK.Instance or BelviNia.Tools.TJSingleton&lt;TJSDK&gt;.Instance (the same object).</summary>
+public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
+{
+	/// <summary>For tests only: when true, PayAndroid answers paid. The game never sets it; it stays
+	/// false, so every purchase is refused.</summary>
+	public static bool TestPaid = false;
+
+	public void Setup()
+	{
+		Debug.Log("[TJSDK] Setup");
+	}
+
+	public void QuitGame()
+	{
+		Debug.Log("[TJSDK] QuitGame");
+		Application.Quit();
+	}
+
+	public void AnalyzeEvent(string eventId, Dictionary<string, string> parameters)
+	{
+		Debug.Log("[TJSDK] AnalyzeEvent " + eventId);
+	}
+
+	/// <summary>Billing: logs the order and answers at once through callback, unpaid (false) unless a
+	/// test has set TestPaid.</summary>
+	public void PayAndroid(string price, string productName, string description, Action<bool> callback)
+	{
+		bool paid = TestPaid;
+		Debug.Log("[TJSDK] PayAndroid " + price + " " + productName + ": " + (paid ? "paid (test)" : "unpaid"));
+		if (callback != null) callback(paid);
+	}
+
+	public bool IsInsertReady()
+	{
+		Debug.Log("[TJSDK] IsInsertReady: no ads here");
+		return false;
+	}
+
+	/// <summary>No interstitial plays here: onFinished, if given, hears false (not played through).</summary>
+	public void ShowInsert(Action<bool> onFinished, Action onFailed = null)
+	{
+		Debug.Log("[TJSDK] ShowInsert: no ads here");
+		if (onFinished != null) onFinished(false);
+	}
+
+	public bool IsBannerReady()
+	{
+		Debug.Log("[TJSDK] IsBannerReady: no ads here");
+		return false;
+	}
+
+	public void ShowBanner()
+	{
+		Debug.Log("[TJSDK] ShowBanner: no ads here");
+	}
+
+	public void CloseBanner()
+	{
+		Debug.Log("[TJSDK] CloseBanner");
+	}
+
+	public AdLocation.AdLocState GetAdLocState()
+	{
+		Debug.Log("[TJSDK] GetAdLocState: Close");
+		return AdLocation.AdLocState.Close;
+	}
+}
+
+/// <summary>The icon ("mini") ads. None is ever open or ready here.</summary>
+public class TJMain
+{
+	/// <summary>What an icon ad shows.</summary>
+	public class IconData
+	{
+		public Sprite iconSprite;
+	}
+
+	static readonly TJMain instance = new TJMain();
+	public static TJMain Instance { get { return instance; } }
+
+	readonly IconData iconData = new IconData();
+
+	public void Init(string appId, Action<bool> callback)
+	{
+		Debug.Log("[TJMain] Init " + appId);
+	}
+
+	/// <summary>Whether ads of that type (the game's ADTYPE) are switched on: never here.</summary>
+	public bool GetAdOpenState(Enum adType)
+	{
+		Debug.Log("[TJMain] GetAdOpenState " + adType + ": no ads here");
+		return false;
+	}
+
+	public bool isIconReady()
+	{
+		Debug.Log("[TJMain] isIconReady: no ads here");
+		return false;
+	}
+
+	/// <summary>The icon ad's data; no icon is loaded here, so it holds no sprite.</summary>
+	public IconData GetIconData()
+	{
+		Debug.Log("[TJMain] GetIconData: no icon loaded");
+		return iconData;
+	}
+
+	public void ShowIconEvent()
+	{
+		Debug.Log("[TJMain] ShowIconEvent");
+	}
+
+	public void FreshAdData(Enum adType)
+	{
+		Debug.Log("[TJMain] FreshAdData " + adType);
+	}
+}
+
+namespace BelviNia.EvviTec.Ads
+{
+	/// <summary>Lock-screen ads.</summary>
+	public class LockAds
+	{
+		public void Init(string[] appIds)
+		{
+			Debug.Log("[LockAds] Init " + string.Join(",", appIds ?? new string[0]));
+		}
+	}
+}

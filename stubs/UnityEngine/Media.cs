@@ -1,0 +1,207 @@
+// Plain stand-in for Unity's audio, rendering, animation and particles: they keep their state
+// (clip, isPlaying, color, sprite, text) and make no sound and no picture. Also the camera's
+// screen-to-world mapping, WWW (a real HTTP GET) and Social (leaderboards: log only).
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class AudioClip : Object { }
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public bool loop, playOnAwake = true;
+		bool playing;
+		public bool isPlaying { get { return playing && enabled; } }
+		public void Play() { playing = clip != null; }
+		public void Stop() { playing = false; }
+		public void PlayOneShot(AudioClip c) { }
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+	}
+
+	public class Renderer : Component
+	{
+		bool isEnabled = true;
+		public Material sharedMaterial = new Material();
+		[NonSerialized] bool ownMaterial;
+		public int sortingOrder;
+		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
+		/// <summary>The renderer's own copy of its material, made on first use, as in Unity.</summary>
+		public Material material
+		{
+			get
+			{
+				if (!ownMaterial) { sharedMaterial = new Material { name = sharedMaterial.name, color = sharedMaterial.color }; ownMaterial = true; }
+				return sharedMaterial;
+			}
+			set { sharedMaterial = value; ownMaterial = true; }
+		}
+	}
+
+	public class Sprite : Object { }
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+		public Color color = Color.white;
+	}
+	public class TrailRenderer : Renderer { }
+	public class LineRenderer : Renderer
+	{
+		Vector3[] points = new Vector3[2];
+		public void SetPosition(int index, Vector3 position) { points[index] = position; }
+	}
+	public class TextMesh : Component
+	{
+		public string text = "";
+	}
+
+	public class ParticleSystem : Component
+	{
+		public float startSize = 1f;
+		public Color startColor = Color.white;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public class AnimationState
+	{
+		public float normalizedTime;
+		public float length = 1f;
+		public WrapMode wrapMode;
+	}
+	/// <summary>Legacy animation: a clip plays for its length (1 s for the blank clips here) in game time.</summary>
+	public class Animation : Behaviour
+	{
+		[NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		[NonSerialized] AnimationState current;
+		[NonSerialized] float startTime;
+		public AnimationState this[string clipName]
+		{
+			get
+			{
+				AnimationState s;
+				if (!states.TryGetValue(clipName, out s)) states[clipName] = s = new AnimationState();
+				return s;
+			}
+		}
+		public bool Play() { return Play("default"); }
+		public bool Play(string clipName) { current = this[clipName]; startTime = Time.time; return true; }
+		public void Stop() { current = null; }
+		public void Sample() { }
+		public bool isPlaying
+		{
+			get { return current != null && (current.wrapMode == WrapMode.Loop || Time.time - startTime < current.length); }
+		}
+		public bool IsPlaying(string clipName) { AnimationState s; return isPlaying && states.TryGetValue(clipName, out s) && s == current; }
+	}
+
+	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+	public struct AnimatorStateInfo
+	{
+		internal string state;
+		public bool IsName(string name) { return state == name; }
+	}
+	/// <summary>Animator: keeps its parameters; the state machine is not run (no clips here).</summary>
+	public class Animator : Behaviour
+	{
+		[NonSerialized] readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		public AnimatorUpdateMode updateMode;
+		public void SetInteger(string name, int value) { parameters[name] = value; }
+		public void SetBool(string name, bool value) { parameters[name] = value; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = "" }; }
+	}
+
+	public class Camera : Behaviour
+	{
+		public float orthographicSize = 3.2f;
+		/// <summary>The enabled camera tagged MainCamera.</summary>
+		public static Camera main
+		{
+			get
+			{
+				var go = GameObject.FindGameObjectWithTag("MainCamera");
+				return go == null ? null : go.GetComponent<Camera>();
+			}
+		}
+		/// <summary>Orthographic mapping: the screen's centre is the camera's position.</summary>
+		public Vector3 ScreenToWorldPoint(Vector3 p)
+		{
+			float aspect = (float)Screen.width / Screen.height;
+			Vector3 c = transform.position;
+			return new Vector3(c.x + (p.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect,
+				c.y + (p.y / Screen.height - 0.5f) * 2 * orthographicSize, c.z + p.z);
+		}
+	}
+
+	public class Texture : Object { }
+	public class RenderTexture : Texture { }
+	public static class Graphics
+	{
+		public static void Blit(RenderTexture source, RenderTexture dest, Material mat) { }
+	}
+
+	public class WaitForEndOfFrame : YieldInstruction { }
+
+	/// <summary>A real HTTP GET (the standard http_proxy setting applies); a coroutine that yields it
+	/// waits until it is done.</summary>
+	public class WWW
+	{
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		readonly Task<string> task;
+		public WWW(string url)
+		{
+			task = Task.Run(async () =>
+			{
+				var r = await client.GetAsync(url);
+				r.EnsureSuccessStatusCode();
+				return await r.Content.ReadAsStringAsync();
+			});
+		}
+		public bool isDone { get { return task.IsCompleted; } }
+		public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
+		public string error
+		{
+			get { return task.IsFaulted ? task.Exception.GetBaseException().Message : null; }
+		}
+	}
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser
+	{
+		bool authenticated { get; }
+		void Authenticate(Action<bool> callback);
+	}
+}
+
+namespace UnityEngine
+{
+	/// <summary>Leaderboard service stand-in: logs each call; the user never signs in here.</summary>
+	public static class Social
+	{
+		class LocalUser : SocialPlatforms.ILocalUser
+		{
+			public bool authenticated { get { return false; } }
+			public void Authenticate(Action<bool> callback)
+			{
+				Debug.Log("[Social] Authenticate");
+				if (callback != null) callback(false);
+			}
+		}
+		static readonly LocalUser user = new LocalUser();
+		public static SocialPlatforms.ILocalUser localUser { get { return user; } }
+		public static void ReportScore(long score, string board, Action<bool> callback) { Debug.Log("[Social] ReportScore " + board + " " + score); }
+		public static void ShowLeaderboardUI() { Debug.Log("[Social] ShowLeaderboardUI"); }
+	}
+}
