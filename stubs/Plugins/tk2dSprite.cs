@@ -20,11 +20,6 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 		return spriteNames.Count - 1;
 	}
 
-	/// <summary>The name under that id, or null when no name was given to it.</summary>
-	public string GetSpriteName(int id)
-	{
-		return id >= 0 && id < spriteNames.Count ? spriteNames[id] : null;
-	}
 }
 
 /// <summary>What every tk2d sprite has: its collection, sprite id and colour.</summary>
@@ -68,11 +63,6 @@ public class tk2dBaseSprite : MonoBehaviour
 		spriteId = Collection.GetSpriteIdByName(spriteName);
 	}
 
-	/// <summary>The name of the shown sprite, or null when its id has no name in the collection.</summary>
-	public string CurrentSpriteName
-	{
-		get { return Collection.GetSpriteName(spriteId); }
-	}
 }
 
 public class tk2dSprite : tk2dBaseSprite

@@ -37,7 +37,7 @@ namespace UnityEngine
 		static bool loading;
 		static float fixedAccum;
 
-		class Timer { public MonoBehaviour owner; public string name; public float due, rate; public Action action; }
+		class Timer { public MonoBehaviour owner; public string name; public float due; public Action action; }
 
 		/// <summary>Counts the exceptions thrown by the game's code in messages, coroutines and invokes.</summary>
 		public static int Errors { get; private set; }
@@ -86,7 +86,7 @@ namespace UnityEngine
 			foreach (var t in timers.ToArray())
 			{
 				if (t.due > Time.time || !timers.Contains(t)) continue;
-				if (t.rate >= 0) t.due += Math.Max(t.rate, 1e-4f); else timers.Remove(t);
+				timers.Remove(t);
 				if (t.action != null) t.action();
 				else if (!t.owner.destroyed) Call(t.owner, t.name, null, false);
 			}
@@ -328,21 +328,17 @@ namespace UnityEngine
 		}
 
 		// ---- invoke ----
-		internal static void Invoke(MonoBehaviour mb, string name, float time, float rate)
+		internal static void Invoke(MonoBehaviour mb, string name, float time)
 		{
-			timers.Add(new Timer { owner = mb, name = name, due = Time.time + time, rate = rate });
+			timers.Add(new Timer { owner = mb, name = name, due = Time.time + time });
 		}
 		internal static void Later(float time, Action action)
 		{
-			timers.Add(new Timer { due = Time.time + time, rate = -1, action = action });
+			timers.Add(new Timer { due = Time.time + time, action = action });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string name)
 		{
 			timers.RemoveAll(t => t.owner == mb && (name == null || t.name == name));
-		}
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			return timers.Any(t => t.owner == mb && t.name == name);
 		}
 
 		// ---- destroy ----

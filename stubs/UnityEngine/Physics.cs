@@ -88,11 +88,6 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 		internal override Vector3 Extents { get { return size * 0.5f; } }
 	}
-	public class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-		internal override Vector3 Extents { get { return Vector3.one * radius; } }
-	}
 	public class CapsuleCollider : Collider
 	{
 		public float radius = 0.5f, height = 2f;

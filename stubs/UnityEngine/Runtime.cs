@@ -93,7 +93,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return data.ContainsKey(key); }
-		public static void DeleteKey(string key) { dirty |= data.Remove(key); }
 		public static void SetInt(string key, int value) { Set(key, "int", value.ToString()); }
 		public static void SetFloat(string key, float value) { Set(key, "float", value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "string", value); }

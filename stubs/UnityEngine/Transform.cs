@@ -74,8 +74,7 @@ namespace UnityEngine
 		}
 		internal void AddChildRaw(Transform c) { c.parentT = this; children.Add(c); }
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
+
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		/// <summary>A child by name or by a path of names ("a/b"), active or not.</summary>
