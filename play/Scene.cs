@@ -66,6 +66,8 @@ public static class Scene
 
 	public static void Build()
 	{
+		Resources.Register("button_click", new AudioClip { name = "button_click" });
+
 		var sceneM = Obj("SceneM");
 		var roots = new GameObject[Enum.GetValues(typeof(SceneCtrl.SceneName)).Length];
 		foreach (SceneCtrl.SceneName n in Enum.GetValues(typeof(SceneCtrl.SceneName)))

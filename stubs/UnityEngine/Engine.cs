@@ -350,7 +350,7 @@ namespace UnityEngine
 			var go = o as GameObject;
 			if (go != null)
 			{
-				if (go.activeInHierarchy && !go.isAsset) Deactivate(go);
+				if (!go.isAsset) Walk(go, g => { if (g.activeInHierarchy) Deactivate(g); });
 				Walk(go, g =>
 				{
 					foreach (var mb in g.components.OfType<MonoBehaviour>().ToArray())
