@@ -236,10 +236,10 @@ namespace UnityEngine
 
 		/// <summary>Calls a message on one behaviour; an IEnumerator result runs as a coroutine. An
 		/// exception is printed and counted, and the game goes on, as Unity does.</summary>
-		internal static bool Call(MonoBehaviour mb, string name, object arg, bool hasArg)
+		internal static void Call(MonoBehaviour mb, string name, object arg, bool hasArg)
 		{
 			var m = FindMethod(mb.GetType(), name);
-			if (m == null) return false;
+			if (m == null) return;
 			try
 			{
 				var ps = m.GetParameters();
@@ -249,7 +249,6 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e) { Report(mb.GetType().Name + "." + name, e.InnerException); }
 			catch (ArgumentException e) { Report(mb.GetType().Name + "." + name, e); }
-			return true;
 		}
 
 		static void Report(string where, Exception e)
@@ -260,14 +259,11 @@ namespace UnityEngine
 			if (frame != null) Console.WriteLine("   " + frame.Trim());
 		}
 
-		internal static void SendMessage(GameObject go, string name, object arg, bool hasArg, SendMessageOptions options)
+		internal static void SendMessage(GameObject go, string name, object arg, bool hasArg)
 		{
-			bool received = false;
 			if (go.activeInHierarchy)
 				foreach (var mb in go.components.OfType<MonoBehaviour>().ToArray())
-					received |= Call(mb, name, arg, hasArg);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + name + " has no receiver!");
+					Call(mb, name, arg, hasArg);
 		}
 
 		// ---- coroutines ----
@@ -414,7 +410,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { tag = src.tag };
 			map[src] = go;
 			if (!src.activeSelf) go.SetActive(false);
 			if (parent != null) parent.AddChildRaw(go.transform);

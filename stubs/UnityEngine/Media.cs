@@ -30,7 +30,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		bool isEnabled = true;
-		public Material sharedMaterial = new Material();
+		Material sharedMaterial = new Material();
 		[NonSerialized] bool ownMaterial;
 		public int sortingOrder;
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
@@ -123,7 +123,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 3.2f;
+		float orthographicSize = 3.2f;
 		/// <summary>The enabled camera tagged MainCamera.</summary>
 		public static Camera main
 		{
@@ -143,8 +143,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Texture : Object { }
-	public class RenderTexture : Texture { }
+	public class RenderTexture : Object { }
 	public static class Graphics
 	{
 		public static void Blit(RenderTexture source, RenderTexture dest, Material mat) { }

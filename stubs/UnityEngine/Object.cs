@@ -11,7 +11,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string name) { } }
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	public class Object
 	{
@@ -68,7 +68,6 @@ namespace UnityEngine
 		[NonSerialized] bool active = true;
 		[NonSerialized] Transform trans;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -148,7 +147,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			Engine.SendMessage(this, methodName, value, value != null, options);
+			Engine.SendMessage(this, methodName, value, value != null);
 		}
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }

@@ -98,16 +98,9 @@ namespace UnityEngine
 		}
 	}
 
-	public struct ContactPoint
-	{
-		public Vector3 point, normal;
-	}
-
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
-		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
@@ -212,27 +205,16 @@ namespace UnityEngine
 				Deliver(b, "OnTrigger" + phase, a);
 				return;
 			}
-			Deliver(a, "OnCollision" + phase, Contact(a, b));
-			Deliver(b, "OnCollision" + phase, Contact(b, a));
-		}
-		static Collision Contact(Collider self, Collider other)
-		{
-			Vector3 vs = self.attachedRigidbody != null ? self.attachedRigidbody.velocity : Vector3.zero;
-			Vector3 vo = other.attachedRigidbody != null ? other.attachedRigidbody.velocity : Vector3.zero;
-			var point = other.bounds.center;
-			return new Collision
-			{
-				collider = other, relativeVelocity = vo - vs,
-				contacts = new[] { new ContactPoint { point = point, normal = (self.bounds.center - point).normalized } }
-			};
+			Deliver(a, "OnCollision" + phase, new Collision { collider = b });
+			Deliver(b, "OnCollision" + phase, new Collision { collider = a });
 		}
 		static void Deliver(Collider c, string message, object arg)
 		{
 			if (!Alive(c)) return;
-			Engine.SendMessage(c.gameObject, message, arg, true, SendMessageOptions.DontRequireReceiver);
+			Engine.SendMessage(c.gameObject, message, arg, true);
 			var r = c.attachedRigidbody;
 			if (r != null && r.gameObject != c.gameObject)
-				Engine.SendMessage(r.gameObject, message, arg, true, SendMessageOptions.DontRequireReceiver);
+				Engine.SendMessage(r.gameObject, message, arg, true);
 		}
 
 		/// <summary>The nearest collider along the ray within distance.</summary>
