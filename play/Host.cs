@@ -32,10 +32,14 @@ public class Host
 		switch (w[0])
 		{
 			case "tap":
-				var item = Resources.FindObjectsOfTypeAll(typeof(tk2dUIItem)).Cast<tk2dUIItem>()
-					.FirstOrDefault(i => i.name == w[1] && i.gameObject.activeInHierarchy);
-				if (item == null) Console.WriteLine("no active button " + w[1]);
-				else { item.SimulateClick(); Run(Frame); }
+				var path = w[1].Split('/');
+				var named = Resources.FindObjectsOfTypeAll(typeof(tk2dUIItem)).Cast<tk2dUIItem>()
+					.Where(i => i.name == path[path.Length - 1] && (path.Length == 1 || (i.transform.parent != null && i.transform.parent.name == path[0]))).ToList();
+				var item = named.FirstOrDefault(i => i.gameObject.activeInHierarchy && i.enabled && (i.collider == null || i.collider.enabled));
+				if (item != null) { item.SimulateClick(); Run(Frame); }
+				else if (named.Count == 0) Console.WriteLine("no button " + w[1]);
+				else if (named.Any(i => i.gameObject.activeInHierarchy)) Console.WriteLine("button " + w[1] + " refuses: its collider or item is off");
+				else Console.WriteLine("button " + w[1] + " refuses: inactive");
 				break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));

@@ -5,8 +5,23 @@
 using System;
 using UnityEngine;
 
-public static class Scene
+public static partial class Scene
 {
+	// What the screens' builders share (each group of screens is built in its own Scene*.cs file).
+	static GameObject[] roots;
+	static GameObject sceneM, cam, container, player, control, change, buttonM, system, chooseLv;
+	static PlayerCtrl playerCtrl;
+	static ButtonCtrl buttons;
+	static DateCtrl date;
+	static SceneCtrl sceneCtrl;
+	static SystemModel systemModel;
+	static Occlusion occlusion;
+	static tk2dUIItem fly, skill, pause;
+	static ChallengeCtrl challengeCtrl;
+	static ChallengeChoose choose;
+
+	static GameObject root(SceneCtrl.SceneName n) { return roots[(int)n]; }
+
 	static GameObject Obj(string name, GameObject parent = null, bool active = true, string tag = null)
 	{
 		var go = new GameObject(name);
@@ -68,31 +83,30 @@ public static class Scene
 	{
 		Resources.Register("button_click", new AudioClip { name = "button_click" });
 
-		var sceneM = Obj("SceneM");
-		var roots = new GameObject[Enum.GetValues(typeof(SceneCtrl.SceneName)).Length];
+		sceneM = Obj("SceneM");
+		roots = new GameObject[Enum.GetValues(typeof(SceneCtrl.SceneName)).Length];
 		foreach (SceneCtrl.SceneName n in Enum.GetValues(typeof(SceneCtrl.SceneName)))
 			roots[(int)n] = Obj(n.ToString(), sceneM, false);
-		Func<SceneCtrl.SceneName, GameObject> root = n => roots[(int)n];
 
 		// Camera
-		var cam = Obj("Main Camera", null, true, "MainCamera");
+		cam = Obj("Main Camera", null, true, "MainCamera");
 		cam.transform.position = new Vector3(0, 0, -10);
 		cam.AddComponent<Camera>();
 		var cameraCtrl = cam.AddComponent<CameraCtrl>();
 
 		// Player: the container "PlayerCtrl" holds the player and its controls.
-		var container = Obj("PlayerCtrl", null, false);
-		var player = Obj("Player", container, true, "Player");
+		container = Obj("PlayerCtrl", null, false);
+		player = Obj("Player", container, true, "Player");
 		player.AddComponent<Renderer>();
 		player.AddComponent<tk2dSprite>();
 		player.AddComponent<CapsuleCollider>();
 		player.AddComponent<Rigidbody>();
 		player.AddComponent<TrailRenderer>();
-		var playerCtrl = player.AddComponent<PlayerCtrl>();
-		var control = Obj("P_Control", container);
-		var fly = Button("Fly", control, null, "FlyOnclick");
-		var skill = Button("Skill", control, null, "SkillOnClick");
-		var pause = Button("Bt_Pause", control, null, "PauseOnClick", false);
+		playerCtrl = player.AddComponent<PlayerCtrl>();
+		control = Obj("P_Control", container);
+		fly = Button("Fly", control, null, "FlyOnclick");
+		skill = Button("Skill", control, null, "SkillOnClick");
+		pause = Button("Bt_Pause", control, null, "PauseOnClick", false);
 		playerCtrl.P_Control = control;
 		playerCtrl.P_Player = container;
 		playerCtrl.ShareVideo = Obj("ShareVideo", control, false);
@@ -105,20 +119,20 @@ public static class Scene
 		cameraCtrl.PlayerCtrl = container;
 
 		// Fade overlay and weather
-		var change = Sprite("Change", null, false);
+		change = Sprite("Change", null, false);
 		var weatherM = Obj("WeatherM", null, false);
 		weatherM.AddComponent<WeatherCtrl>().Weather = Many(8, i => Particles("Weather" + i, weatherM));
 
 		// Managers
-		var buttonM = Obj("ButtonM");
-		var buttons = buttonM.AddComponent<ButtonCtrl>();
+		buttonM = Obj("ButtonM");
+		buttons = buttonM.AddComponent<ButtonCtrl>();
 		fly.sendMessageTarget = skill.sendMessageTarget = pause.sendMessageTarget = buttonM;
-		var date = Obj("DateCtrl").AddComponent<DateCtrl>();
+		date = Obj("DateCtrl").AddComponent<DateCtrl>();
 		date.AchievePrompt = Engine.MakeAsset(Obj("AchievementPrompt"));
 		Obj("LanguageCtrl").AddComponent<LanguageCtrl>();
 		Obj("GameAddSet").AddComponent<GameAddSet>();
 
-		var sceneCtrl = sceneM.AddComponent<SceneCtrl>();
+		sceneCtrl = sceneM.AddComponent<SceneCtrl>();
 		sceneCtrl.gameObjs = roots;
 		sceneCtrl.PlayerCtrl = container;
 		sceneCtrl.Change = change;
@@ -127,8 +141,8 @@ public static class Scene
 		sceneCtrl.btnManager = buttons;
 
 		// Gift and sign panels behind a shared cover
-		var system = Obj("SystemModel");
-		var systemModel = system.AddComponent<SystemModel>();
+		system = Obj("SystemModel");
+		systemModel = system.AddComponent<SystemModel>();
 		var gift = Obj("Gift", system, false);
 		gift.AddComponent<GiftModel>();
 		var sign = Obj("Sign", system);
@@ -152,7 +166,7 @@ public static class Scene
 
 		// Tutorial overlay
 		var occlusionGo = Obj("Occlusion");
-		var occlusion = occlusionGo.AddComponent<Occlusion>();
+		occlusion = occlusionGo.AddComponent<Occlusion>();
 		occlusion.player = playerCtrl;
 		occlusion.MaskObj = Obj("MaskObj", occlusionGo, false).transform;
 		occlusion.MaskNormal = Sprite("MaskNormal", occlusion.MaskObj.gameObject).transform;
@@ -224,7 +238,22 @@ public static class Scene
 		root(SceneCtrl.SceneName.BossReward).AddComponent<BossReward>();
 		root(SceneCtrl.SceneName.Prompt).AddComponent<PromptCtrl>();
 		root(SceneCtrl.SceneName.StartLvTip).AddComponent<ToolTip>();
+
+		BuildMenus();
+		BuildLevel();
+		BuildEconomy();
+		BuildSystem();
+		BuildBosses();
+		BuildServices();
 	}
+
+	// Each group of screens fills its part in its own Scene*.cs file.
+	static partial void BuildMenus();
+	static partial void BuildLevel();
+	static partial void BuildEconomy();
+	static partial void BuildSystem();
+	static partial void BuildBosses();
+	static partial void BuildServices();
 
 	static void BuildTeach(GameObject teach, GameObject container, GameObject player, PlayerCtrl playerCtrl, Occlusion occlusion, tk2dUIItem fly, tk2dUIItem skill)
 	{
@@ -283,7 +312,7 @@ public static class Scene
 
 	static void BuildChallenge(GameObject main, GameObject container, GameObject player, ButtonCtrl buttons, GameObject change)
 	{
-		var ctrl = main.AddComponent<ChallengeCtrl>();
+		var ctrl = challengeCtrl = main.AddComponent<ChallengeCtrl>();
 		ctrl.BG = Obj("BG", main);
 		ctrl.BG.AddComponent<SpriteRenderer>();
 		ctrl.StageBG = Many(8, i => new UnityEngine.Sprite { name = "StageBG" + i });
@@ -307,8 +336,8 @@ public static class Scene
 			return land;
 		});
 
-		var chooseLv = Obj("ChooseLv", main);
-		var choose = chooseLv.AddComponent<ChallengeChoose>();
+		chooseLv = Obj("ChooseLv", main);
+		choose = chooseLv.AddComponent<ChallengeChoose>();
 		ctrl.ChooseLv = chooseLv;
 		choose.Change = change;
 		choose.BG_Hard = Sprite("BG_Hard", chooseLv);

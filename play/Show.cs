@@ -5,8 +5,16 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public static class Show
+public static partial class Show
 {
+	// Each group of screens prints its state from its own Scene*.cs file.
+	static partial void ShowMenus();
+	static partial void ShowLevel();
+	static partial void ShowEconomy();
+	static partial void ShowSystem();
+	static partial void ShowBosses();
+	static partial void ShowServices();
+
 	/// <summary>Objects outside the screen roots that open over them.</summary>
 	static readonly string[] Popups = { "Gift", "Sign", "Cover", "CG", "TipsObj", "MaskObj", "Change" };
 
@@ -30,5 +38,11 @@ public static class Show
 		Console.WriteLine(string.Format("level {0}  stage {1}  unlocked S0:{2} S1:{3} S2:{4} S3:{5}  first {6}",
 			ChallengeCtrl.ChallengeLv, ChallengeChoose.StageN, PlayerPrefs.GetInt("Challenge_LV-1"), PlayerPrefs.GetInt("Challenge_LV0"),
 			PlayerPrefs.GetInt("Challenge_LV1"), PlayerPrefs.GetInt("Challenge_LV2"), PlayerPrefs.HasKey("First") ? "yes" : "no"));
+		ShowMenus();
+		ShowLevel();
+		ShowEconomy();
+		ShowSystem();
+		ShowBosses();
+		ShowServices();
 	}
 }

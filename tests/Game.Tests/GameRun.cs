@@ -45,9 +45,9 @@ public sealed class GameRun : IDisposable
 		return dir;
 	}
 
-	/// <summary>Starts the game on the save folder (a new empty one if none is given); prefs are
-	/// written into the save before the start.</summary>
-	public GameRun(string save = null, params (string key, int value)[] prefs)
+	/// <summary>Starts the game on the save folder (a new empty one if none is given); prefs (ints or
+	/// strings) are written into the save before the start.</summary>
+	public GameRun(string save = null, params (string key, object value)[] prefs)
 	{
 		Save = save ?? NewSave();
 		context = new Context();
@@ -57,7 +57,7 @@ public sealed class GameRun : IDisposable
 		{
 			var prefsType = Type("PlayerPrefs");
 			prefsType.GetMethod("UseFolder").Invoke(null, new object[] { Save });
-			foreach (var p in prefs) prefsType.GetMethod("SetInt").Invoke(null, new object[] { p.key, p.value });
+			foreach (var p in prefs) prefsType.GetMethod(p.value is string ? "SetString" : "SetInt").Invoke(null, new object[] { p.key, p.value });
 			prefsType.GetMethod("Save").Invoke(null, null);
 			return null;
 		});
@@ -91,6 +91,11 @@ public sealed class GameRun : IDisposable
 	public int Pref(string key)
 	{
 		return (int)Type("PlayerPrefs").GetMethod("GetInt").Invoke(null, new object[] { key, 0 });
+	}
+
+	public string PrefString(string key)
+	{
+		return (string)Type("PlayerPrefs").GetMethod("GetString").Invoke(null, new object[] { key, "" });
 	}
 
 	/// <summary>Exceptions the game's code threw so far.</summary>
