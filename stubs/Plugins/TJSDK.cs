@@ -1,6 +1,7 @@
 // Stand-in for the maker's ad, billing and analytics SDK (TJSDK, BelviNia.Tools.TJSingleton<T>,
-// AdLocation, TJMain for icon ads, BelviNia.EvviTec.Ads.LockAds). Each call logs one line. There
-// are no ads here, and billing answers unpaid: only a test may set TJSDK.TestPaid.
+// AdLocation, TJMain for icon ads, BelviNia.EvviTec.Ads.LockAds). Each call logs one line. The ad
+// location is open and an ad is always ready: a shown ad is logged and called back as shown (nothing
+// plays). Billing answers unpaid: only a test may set TJSDK.TestPaid.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -64,26 +65,26 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
 
 	public bool IsInsertReady()
 	{
-		Debug.Log("[TJSDK] IsInsertReady: no ads here");
-		return false;
+		Debug.Log("[TJSDK] IsInsertReady: ready");
+		return true;
 	}
 
-	/// <summary>No interstitial plays here: onFinished, if given, hears false (not played through).</summary>
+	/// <summary>Logs the interstitial as shown; onFinished, if given, hears true (played through).</summary>
 	public void ShowInsert(Action<bool> onFinished, Action onFailed = null)
 	{
-		Debug.Log("[TJSDK] ShowInsert: no ads here");
-		if (onFinished != null) onFinished(false);
+		Debug.Log("[TJSDK] ShowInsert: interstitial shown");
+		if (onFinished != null) onFinished(true);
 	}
 
 	public bool IsBannerReady()
 	{
-		Debug.Log("[TJSDK] IsBannerReady: no ads here");
-		return false;
+		Debug.Log("[TJSDK] IsBannerReady: ready");
+		return true;
 	}
 
 	public void ShowBanner()
 	{
-		Debug.Log("[TJSDK] ShowBanner: no ads here");
+		Debug.Log("[TJSDK] ShowBanner: banner shown");
 	}
 
 	public void CloseBanner()
@@ -93,12 +94,12 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
 
 	public AdLocation.AdLocState GetAdLocState()
 	{
-		Debug.Log("[TJSDK] GetAdLocState: Close");
-		return AdLocation.AdLocState.Close;
+		Debug.Log("[TJSDK] GetAdLocState: Open");
+		return AdLocation.AdLocState.Open;
 	}
 }
 
-/// <summary>The icon ("mini") ads. None is ever open or ready here.</summary>
+/// <summary>The icon ("mini") ads: switched on and ready; the icon is a blank sprite.</summary>
 public class TJMain
 {
 	/// <summary>What an icon ad shows.</summary>
@@ -110,36 +111,37 @@ public class TJMain
 	static readonly TJMain instance = new TJMain();
 	public static TJMain Instance { get { return instance; } }
 
-	readonly IconData iconData = new IconData();
+	readonly IconData iconData = new IconData { iconSprite = new Sprite { name = "icon" } };
 
 	public void Init(string appId, Action<bool> callback)
 	{
 		Debug.Log("[TJMain] Init " + appId);
+		if (callback != null) callback(true);
 	}
 
-	/// <summary>Whether ads of that type (the game's ADTYPE) are switched on: never here.</summary>
+	/// <summary>Whether ads of that type (the game's ADTYPE) are switched on: always here.</summary>
 	public bool GetAdOpenState(Enum adType)
 	{
-		Debug.Log("[TJMain] GetAdOpenState " + adType + ": no ads here");
-		return false;
+		Debug.Log("[TJMain] GetAdOpenState " + adType + ": open");
+		return true;
 	}
 
 	public bool isIconReady()
 	{
-		Debug.Log("[TJMain] isIconReady: no ads here");
-		return false;
+		Debug.Log("[TJMain] isIconReady: ready");
+		return true;
 	}
 
-	/// <summary>The icon ad's data; no icon is loaded here, so it holds no sprite.</summary>
+	/// <summary>The icon ad's data: a blank sprite.</summary>
 	public IconData GetIconData()
 	{
-		Debug.Log("[TJMain] GetIconData: no icon loaded");
+		Debug.Log("[TJMain] GetIconData");
 		return iconData;
 	}
 
 	public void ShowIconEvent()
 	{
-		Debug.Log("[TJMain] ShowIconEvent");
+		Debug.Log("[TJMain] ShowIconEvent: icon ad shown");
 	}
 
 	public void FreshAdData(Enum adType)

@@ -1,6 +1,7 @@
 // Plain stand-in for Unity's audio, rendering, animation and particles: they keep their state
 // (clip, isPlaying, color, sprite, text) and make no sound and no picture. Also the camera's
-// screen-to-world mapping, WWW (a real HTTP GET) and Social (leaderboards: log only).
+// screen-to-world mapping, WWW (a real HTTP GET) and Social (leaderboards: a local user signs in;
+// calls log).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -186,21 +187,27 @@ namespace UnityEngine.SocialPlatforms
 
 namespace UnityEngine
 {
-	/// <summary>Leaderboard service stand-in: logs each call; the user never signs in here.</summary>
+	/// <summary>Leaderboard service stand-in: Authenticate signs in a local stand-in user; each call
+	/// logs one line.</summary>
 	public static class Social
 	{
 		class LocalUser : SocialPlatforms.ILocalUser
 		{
-			public bool authenticated { get { return false; } }
+			public bool authenticated { get; private set; }
 			public void Authenticate(Action<bool> callback)
 			{
-				Debug.Log("[Social] Authenticate");
-				if (callback != null) callback(false);
+				authenticated = true;
+				Debug.Log("[Social] Authenticate: signed in as the local user");
+				if (callback != null) callback(true);
 			}
 		}
 		static readonly LocalUser user = new LocalUser();
 		public static SocialPlatforms.ILocalUser localUser { get { return user; } }
-		public static void ReportScore(long score, string board, Action<bool> callback) { Debug.Log("[Social] ReportScore " + board + " " + score); }
-		public static void ShowLeaderboardUI() { Debug.Log("[Social] ShowLeaderboardUI"); }
+		public static void ReportScore(long score, string board, Action<bool> callback)
+		{
+			Debug.Log("[Social] ReportScore " + board + " " + score);
+			if (callback != null) callback(true);
+		}
+		public static void ShowLeaderboardUI() { Debug.Log("[Social] ShowLeaderboardUI: the leaderboard opens"); }
 	}
 }
