@@ -1,5 +1,6 @@
-// The host's command loop: tap, key, click, drag, wait, show, quit (see README). Each command runs
-// frames of 1/60 s of game time; the scene comes from Scene.Build.
+// The host's command loop: tap, type, key, click, drag, wait, show, quit (see README). Each command
+// runs frames of 1/60 s of game time, each after the pending web requests have their answer; the
+// scene comes from Scene.Build.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -19,7 +20,10 @@ public class Host
 	public void Run(float seconds)
 	{
 		for (int i = 0, n = Math.Max(1, (int)Math.Round(seconds / Frame)); i < n && !Engine.QuitRequested; i++)
+		{
+			WWW.WaitPending();
 			Engine.Step(Frame);
+		}
 	}
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -40,6 +44,11 @@ public class Host
 				else if (named.Count == 0) Console.WriteLine("no button " + w[1]);
 				else if (named.Any(i => i.gameObject.activeInHierarchy)) Console.WriteLine("button " + w[1] + " refuses: its collider or item is off");
 				else Console.WriteLine("button " + w[1] + " refuses: inactive");
+				break;
+			case "type":
+				var input = Resources.FindObjectsOfTypeAll(typeof(tk2dUITextInput)).FirstOrDefault(t => t.name == w[1]) as tk2dUITextInput;
+				if (input != null) input.Text = string.Join(" ", w.Skip(2));
+				else Console.WriteLine("no text input " + w[1]);
 				break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));

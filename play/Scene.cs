@@ -128,7 +128,11 @@ public static partial class Scene
 		buttons = buttonM.AddComponent<ButtonCtrl>();
 		fly.sendMessageTarget = skill.sendMessageTarget = pause.sendMessageTarget = buttonM;
 		date = Obj("DateCtrl").AddComponent<DateCtrl>();
-		date.AchievePrompt = Engine.MakeAsset(Obj("AchievementPrompt"));
+		var prompt = Sprite("AchievementPrompt", null).AddComponent<AchievementPrompt>();
+		prompt.transform.localScale = new Vector3(1, 0, 1);
+		prompt.lv = prompt.GetComponent<tk2dSprite>();
+		prompt.nameT = PlainLabel("nameT", prompt.gameObject);
+		date.AchievePrompt = Engine.MakeAsset(prompt.gameObject);
 		Obj("LanguageCtrl").AddComponent<LanguageCtrl>();
 		Obj("GameAddSet").AddComponent<GameAddSet>();
 

@@ -921,6 +921,10 @@ public class ButtonCtrl : MonoBehaviour {
 		SceneCtrl.Instance.CloseScene(SceneCtrl.SceneName.StarTarget);
 	}
 
+	void OpenGiftPackage(){
+		SceneCtrl.Instance.OpenScene(SceneCtrl.SceneName.GiftPackage);
+	}
+
 	void CloseGiftPackage(){
 		SceneCtrl.Instance.CloseScene(SceneCtrl.SceneName.GiftPackage);
 	}

@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Gift pack panel (SystemModel.systemTrans[Gift]). SetGiftID picks the pack before the panel opens;
-/// NO, or the end of a payment, closes it as the sign panel closes its own.
+/// it scales in on enable; NO, or the end of a payment, closes it as the sign panel closes its own.
 /// </summary>
 public class GiftModel : SingletonBehaviour<GiftModel> {
 
@@ -11,6 +11,14 @@ public class GiftModel : SingletonBehaviour<GiftModel> {
 
 	public static void SetGiftID(GiftID id) {
 		mGiftID = id;
+	}
+
+	void OnEnable() {
+		// Starts at zero scale and grows in, as the sign panel does, so a pack closed by Close opens
+		// again.
+		transform.localScale = Vector3.zero;
+		iTween.Stop(gameObject);
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",new Vector3(1,1,1),"time",0.6f,"easetype",iTween.EaseType.easeOutBack));
 	}
 
 	public void HandleBtnNO() {

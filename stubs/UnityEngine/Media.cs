@@ -152,26 +152,37 @@ namespace UnityEngine
 	public class WaitForEndOfFrame : YieldInstruction { }
 
 	/// <summary>A real HTTP GET (the standard http_proxy setting applies); a coroutine that yields it
-	/// waits until it is done.</summary>
+	/// waits until it is done. A request that gets no answer sets error, as Unity's WWW does.</summary>
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		readonly Task<string> task;
+		static readonly List<WWW> pending = new List<WWW>();
+		readonly Task task;
+		string body = "", fault;
 		public WWW(string url)
 		{
 			task = Task.Run(async () =>
 			{
-				var r = await client.GetAsync(url);
-				r.EnsureSuccessStatusCode();
-				return await r.Content.ReadAsStringAsync();
+				try
+				{
+					var r = await client.GetAsync(url);
+					r.EnsureSuccessStatusCode();
+					body = await r.Content.ReadAsStringAsync();
+				}
+				catch (Exception e) { fault = e.GetBaseException().Message; }
 			});
+			pending.Add(this);
+		}
+		/// <summary>For the host's frame loop: waits, in real time, until every request made so far
+		/// is done, so the next frame sees its answer.</summary>
+		public static void WaitPending()
+		{
+			foreach (var w in pending) w.task.Wait();
+			pending.Clear();
 		}
 		public bool isDone { get { return task.IsCompleted; } }
-		public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
-		public string error
-		{
-			get { return task.IsFaulted ? task.Exception.GetBaseException().Message : null; }
-		}
+		public string text { get { return isDone ? body : ""; } }
+		public string error { get { return isDone ? fault : null; } }
 	}
 }
 
