@@ -104,6 +104,7 @@ public static partial class Scene
 		player.AddComponent<TrailRenderer>();
 		playerCtrl = player.AddComponent<PlayerCtrl>();
 		control = Obj("P_Control", container);
+		control.transform.position = new Vector3(0, 0, -1.5f); // the UI sits off the play plane
 		fly = Button("Fly", control, null, "FlyOnclick");
 		skill = Button("Skill", control, null, "SkillOnClick");
 		pause = Button("Bt_Pause", control, null, "PauseOnClick", false);
@@ -245,6 +246,7 @@ public static partial class Scene
 		BuildSystem();
 		BuildBosses();
 		BuildServices();
+		BuildLevels();
 	}
 
 	// Each group of screens fills its part in its own Scene*.cs file.

@@ -16,7 +16,7 @@ public static partial class Show
 	static partial void ShowServices();
 
 	/// <summary>Objects outside the screen roots that open over them.</summary>
-	static readonly string[] Popups = { "Gift", "Sign", "Cover", "CG", "TipsObj", "MaskObj", "Change" };
+	static readonly string[] Popups = { "Gift", "Sign", "Cover", "CG", "TipsObj", "MaskObj", "Change", "C_die(Clone)", "NoPower" };
 
 	public static void Print()
 	{

@@ -574,10 +574,7 @@ public class ButtonCtrl : MonoBehaviour {
 				CG.SetActive(true);
 			}
 			else{
-				print("++++++++++++++++++++++++"+mLevel);
-				LORMEMEX.StartLevel(mLevel);
-				SceneCtrl.Instance.ChangeTo(SceneCtrl.SceneName.Main_Challenge, delegate() {
-				}, false);
+				ShowToolTip();
 			}
 		EffectMusicController.Instance.Play (M_Onclick);
 	}

@@ -79,7 +79,8 @@ namespace UnityEngine
 		public float length = 1f;
 		public WrapMode wrapMode;
 	}
-	/// <summary>Legacy animation: a clip plays for its length (1 s for the blank clips here) in game time.</summary>
+	/// <summary>Legacy animation: a clip plays for its length (1 s for the blank clips here) in game time,
+	/// or until a non-looping state's normalizedTime (set by the caller) reaches 1.</summary>
 	public class Animation : Behaviour
 	{
 		[NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -95,12 +96,12 @@ namespace UnityEngine
 			}
 		}
 		public bool Play() { return Play("default"); }
-		public bool Play(string clipName) { current = this[clipName]; startTime = Time.time; return true; }
+		public bool Play(string clipName) { current = this[clipName]; current.normalizedTime = 0; startTime = Time.time; return true; }
 		public void Stop() { current = null; }
 		public void Sample() { }
 		public bool isPlaying
 		{
-			get { return current != null && (current.wrapMode == WrapMode.Loop || Time.time - startTime < current.length); }
+			get { return current != null && (current.wrapMode == WrapMode.Loop || (current.normalizedTime < 1 && Time.time - startTime < current.length)); }
 		}
 		public bool IsPlaying(string clipName) { AnimationState s; return isPlaying && states.TryGetValue(clipName, out s) && s == current; }
 	}
