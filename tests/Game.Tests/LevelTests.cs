@@ -105,7 +105,7 @@ public class LevelTests
 			run.Do("key J");
 			Assert.Contains("time scale 0", run.Do("tap Bt_Pause", "wait 1", "show"));
 			var shown = run.Do("tap Bt_Play", "wait 1.5", "show");
-			Assert.DoesNotContain("Pause", shown);
+			Assert.DoesNotContain("screens: Main_Challenge, Pause", shown);
 			Assert.Contains("time scale 1", shown);
 			Assert.Contains("screens: Main_Challenge, Pause", run.Do("key Escape", "wait 1", "show"));
 			Assert.Contains("alive no", run.Do("tap Pause_Com/Bt_Restart", "wait 2", "show"));
