@@ -182,7 +182,6 @@ public static partial class Scene
 
 		// Buttons' other fields
 		buttons.cs_PlayerCtrl = playerCtrl;
-		buttons.music = Sprite("music", buttonM).GetComponent<tk2dSprite>();
 		buttons.ShareObj = Many(2, i => Obj("ShareObj" + i, buttonM));
 		buttons.Bt_Pause = pause.gameObject;
 		buttons.Player = player;
@@ -197,8 +196,6 @@ public static partial class Scene
 		iconTips.GetComponent<IconTips>().Bt_shop.AddComponent<Animation>();
 		buttons.IconTipsTrans = iconTips.transform;
 		buttons.ToolTipTrans = root(SceneCtrl.SceneName.StartLvTip).transform;
-		buttons.BG_Hard = Sprite("BG_Hard", buttonM);
-		buttons.CtrlStyleChoose = Sprite("CtrlStyleChoose", buttonM);
 		buttons.CtrlStyleChoose1 = Sprite("CtrlStyleChoose1", buttonM);
 		var cg = Obj("CG", null, false);
 		cg.AddComponent<SpriteRenderer>();
@@ -266,6 +263,17 @@ public static partial class Scene
 		var floor = Obj("Floor", teach, true, "touch_walk");
 		floor.transform.position = new Vector3(0, -1.5f, 0);
 		floor.AddComponent<BoxCollider>().size = new Vector3(20, 1, 1);
+		// A landing stops forward motion and a hop rises about 0.8: the branch (top y 0.98) carries
+		// the player past Help0 and Help1, between two turn walls.
+		var branch = Obj("Branch", teach, true, "touch_walk");
+		branch.transform.position = new Vector3(-1.5f, 0.73f, 0);
+		branch.AddComponent<BoxCollider>().size = new Vector3(8, 0.5f, 1);
+		foreach (var x in new[] { -5.6f, 2.6f })
+		{
+			var wall = Obj("Wall", teach, true, "touch_turn");
+			wall.transform.position = new Vector3(x, 2, 0);
+			wall.AddComponent<BoxCollider>().size = new Vector3(0.2f, 2, 1);
+		}
 
 		var help1 = Obj("Help1", teach, false);
 		var h1 = help1.AddComponent<Help1>();
@@ -275,8 +283,11 @@ public static partial class Scene
 		h1.target = Sprite("target", help1);
 		var recover = Sprite("Prop_Recover", help1);
 		recover.tag = "prop";
-		recover.AddComponent<BoxCollider>().isTrigger = true;
+		var recoverBox = recover.AddComponent<BoxCollider>();
+		recoverBox.isTrigger = true;
+		recoverBox.size = new Vector3(0.5f, 0.5f, 1);
 		recover.AddComponent<Prop_Recover>();
+		recover.transform.position = new Vector3(-1.6f, 2.1f, 0);
 		h1.Prop_Recover = recover;
 		h1.Skill = skill.gameObject;
 		h1.Fly = fly.gameObject;
@@ -287,8 +298,9 @@ public static partial class Scene
 		h1.key.AddComponent<ChallengeKey>();
 		h1.key.transform.position = new Vector3(0, 1.5f, 0);
 		h1.door = Obj("Door", help1, false);
-		h1.door.transform.position = new Vector3(1.1f, 1.86f, 0);
 		Door(h1.door);
+		h1.door.transform.position = new Vector3(1.1f, 1.86f, 0);
+		h1.Player = playerCtrl;
 
 		var help0 = Obj("Help0", teach);
 		help0.transform.position = new Vector3(-3f, 1.5f, 0);
@@ -358,13 +370,13 @@ public static partial class Scene
 		choose.StageLv = Many(3, i => LevelPage("StageLv" + i, choose.Lv, buttons, 24));
 	}
 
-	/// <summary>A page of level buttons "Lv1".."LvN" that open the level.</summary>
+	/// <summary>A strip of level buttons "Lv1".."LvN" that open the level, 12 a page.</summary>
 	static GameObject LevelPage(string name, GameObject parent, ButtonCtrl buttons, int count)
 	{
 		var page = Obj(name, parent, false);
 		var strip = Obj("Pages", page);
 		var pages = strip.AddComponent<ChangePage>();
-		pages.Page_Max = (count + 7) / 8;
+		pages.Page_Max = (count + 11) / 12;
 		pages.Distance_page = 6;
 		pages.Distance_back = 1;
 		pages.MoveTime = 0.3f;
@@ -375,6 +387,7 @@ public static partial class Scene
 		for (int i = 1; i <= count; i++)
 		{
 			var b = Button("Lv" + i, strip, buttons.gameObject, "Main_Challenge_LV", false);
+			b.transform.localPosition = new Vector3((i - 1) / 12 * 6 + ((i - 1) % 4 - 1.5f) * 1.2f, 1 - (i - 1) % 12 / 4, 0);
 			var lv = b.gameObject.AddComponent<ChallengeLvBt>();
 			lv.LvT = Label("LvT", b.gameObject);
 			lv.star = Many(3, s => Sprite("star" + s, b.gameObject).GetComponent<tk2dSprite>());

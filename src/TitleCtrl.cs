@@ -38,13 +38,13 @@ public class TitleCtrl : MonoBehaviour {
 					bo_click = true;
 					EffectMusicController.Instance.Play(M_EnterHome,0.6f);
 					// A saved "First" key sends the player to the challenge at level 0; without it
-					// the tutorial opens.
+					// the plot opens, and it goes on to the tutorial.
 					if(PlayerPrefs.HasKey("First")){
 						ChallengeCtrl.ChallengeLv = 0;
 						LORMEMEX.Event ("title_start");
 						SceneCtrl.Instance.ChangeTo(SceneCtrl.SceneName.Main_Challenge,null, false);
 					}else{
-						SceneCtrl.Instance.ChangeTo(SceneCtrl.SceneName.Teach, null, false);						}
+						SceneCtrl.Instance.ChangeTo(SceneCtrl.SceneName.Plot, null, false);						}
 				}
 			}
 		}

@@ -4,13 +4,15 @@ using Xunit;
 public class StartTests
 {
 	[Fact]
-	public void FirstLaunchSeedsTheSaveAndTheTitleClickOpensTheTutorial()
+	public void FirstLaunchSeedsTheSaveAndTheTitleClickOpensThePlotThenTheTutorial()
 	{
 		using (var run = new GameRun())
 		{
 			Assert.Contains("screens: Title", run.Do("show"));
 			Assert.Equal(1, run.Pref("Challenge_LV-1"));
-			Assert.Contains("screens: Teach", run.Do("click", "wait 2", "show"));
+			Assert.Contains("screens: Plot", run.Do("click", "wait 2", "show"));
+			Assert.Contains("screens: Plot", run.Do("tap Next", "tap Next", "tap Next", "wait 2", "show"));
+			Assert.Contains("screens: Teach", run.Do("tap Next", "wait 2", "show"));
 			Assert.Equal(0, run.Errors);
 		}
 	}
