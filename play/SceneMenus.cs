@@ -89,16 +89,17 @@ public static partial class Show
 		if (choose != null && choose.gameObject.activeInHierarchy && choose.StageM.activeSelf)
 		{
 			var marker = choose.Stagenum[ChallengeChoose.StageN + 1];
-			Console.WriteLine(string.Format("chooser: stage map, stage {0} {1} stars {2}", ChallengeChoose.StageN,
-				marker.GetComponent<ShowStar>().Lock.activeSelf ? "locked" : "open", marker.GetComponent<tk2dTextMesh>().text));
+			Console.WriteLine(string.Format("chooser: stage map, stage {0} {1} stars {2}, BG_Hard alpha {3}", ChallengeChoose.StageN,
+				marker.GetComponent<ShowStar>().Lock.activeSelf ? "locked" : "open", marker.GetComponent<tk2dTextMesh>().text,
+				choose.BG_Hard.renderer.material.color.a));
 		}
 		else if (choose != null && choose.gameObject.activeInHierarchy && choose.Lv.activeSelf)
 		{
 			var strip = choose.Lv.GetComponentsInChildren<ChangePage>().First();
 			int page = (int)Math.Round(-strip.transform.localPosition.x / strip.Distance_page);
 			var covered = strip.GetComponentsInChildren<Unlock>().Any() ? ", page 2 covered" : "";
-			Console.WriteLine(string.Format("chooser: levels of stage {0}, page {1}/{2}, {3}{4}", ChallengeChoose.StageN, page + 1,
-				strip.Page_Max, ButtonCtrl.bo_hard ? "hard" : "normal", covered));
+			Console.WriteLine(string.Format("chooser: levels of stage {0}, page {1}/{2}, {3}, BG_Hard alpha {4}{5}", ChallengeChoose.StageN,
+				page + 1, strip.Page_Max, ButtonCtrl.bo_hard ? "hard" : "normal", choose.BG_Hard.renderer.material.color.a, covered));
 			var levels = strip.GetComponentsInChildren<ChallengeLvBt>()
 				.Where(b => (int)Math.Round(b.transform.localPosition.x / strip.Distance_page) == page)
 				.Select(b => b.name.Substring(2) + (b.collider.enabled ? " open " + b.star.Count(s => s.spriteId == 4) + "*" : " locked"));
