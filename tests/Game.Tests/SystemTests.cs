@@ -116,7 +116,7 @@ public class SystemTests
 		var save = GameRun.NewSave();
 		using (var run = new GameRun(save))
 		{
-			run.Do("click", "wait 2");
+			run.Do("click", "wait 2", "tap Skip", "wait 2");
 			run.Do(Enumerable.Repeat("key J", 10).ToArray());
 			Assert.Contains("achievement prompt:", run.Do("show"));
 			Assert.Contains(" 0:0 10/10 ", run.Do("show"));
