@@ -9,6 +9,7 @@ public static partial class Scene
 	static partial void BuildEconomy()
 	{
 		BuildProp();
+		BuildShop();
 	}
 
 	/// <summary>A tab button (a tk2dSprite) sending method to target, with its title.</summary>
@@ -62,6 +63,65 @@ public static partial class Scene
 		Button("Bt_close", p, p, "Bt_close");
 		Button("Bt_Prop", chooseLv, buttonM, "Prop_Open");
 	}
+
+	/// <summary>Three state marks of a shop item: equipped, price, have.</summary>
+	static void Marks(GameObject item, GameObject[] equipped, GameObject[] price, GameObject[] have, int i)
+	{
+		equipped[i] = Sprite("equipped", item, false);
+		price[i] = Sprite("price", item, false);
+		have[i] = Sprite("have", item, false);
+	}
+
+	/// <summary>The skill and trail shop, opened by Bt_Shop on the level list.</summary>
+	static void BuildShop()
+	{
+		var s = root(SceneCtrl.SceneName.Shop);
+		var sc = s.GetComponent<ShopCtrl>();
+		sc.shop = Obj("shop", s);
+		sc.Tag1 = Tab("Tag1", sc.shop, s, "ShowSkill", out sc.tag1title);
+		sc.Tag2 = Tab("Tag2", sc.shop, s, "ShowTrail", out sc.tag2title);
+		sc.StartSet = root(SceneCtrl.SceneName.StartLvTip);
+		Button("Bt_close", sc.shop, s, "Bt_close");
+
+		sc.skill = Obj("skill", sc.shop);
+		var sd = sc.skill.AddComponent<SkillDate>();
+		string[] skills = { "turn", "stay", "crash", "power" };
+		sd.equipped = new GameObject[4];
+		sd.price = new GameObject[4];
+		sd.have = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+			Marks(Button(skills[i], sc.skill, sc.skill, "UnLock").gameObject, sd.equipped, sd.price, sd.have, i);
+		sd.choose = Sprite("choose", sc.skill).GetComponent<tk2dSprite>();
+		sd.IfPay = Obj("IfPay", sc.skill, false);
+		sd.IfPay.transform.localScale = new Vector3(1, 0, 1);
+		sd.BuyGo = Button("BuyGo", sd.IfPay, sc.skill, "SkillClick").gameObject;
+		Button("CloseUnLock", sd.IfPay, sc.skill, "CloseUnLock");
+		var progress = Obj("Progress", sd.IfPay).AddComponent<UnlockSkillProgress>();
+		progress.Num = PlainLabel("Num", progress.gameObject);
+		var pro = Obj("pro", progress.gameObject);
+		pro.AddComponent<Renderer>();
+		progress.pro = pro.AddComponent<tk2dClippedSprite>();
+		progress.Skill1 = Sprite("Skill1", progress.gameObject);
+		progress.Skill2 = Sprite("Skill2", progress.gameObject);
+		progress.Skill3 = Sprite("Skill3", progress.gameObject);
+		progress.yuan1 = Sprite("yuan1", progress.gameObject);
+		progress.yuan3 = Sprite("yuan3", progress.gameObject);
+
+		sc.trail = Obj("trail", sc.shop, false);
+		var td = sc.trail.AddComponent<TrailDate>();
+		td.equipped = new GameObject[3];
+		td.price = new GameObject[3];
+		td.have = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+			Marks(Button("0" + i + "Trail" + i, sc.trail, sc.trail, "TrailClick").gameObject, td.equipped, td.price, td.have, i);
+		td.choose = Sprite("choose", sc.trail).GetComponent<tk2dSprite>();
+
+		// The skill prompt fades in over the skill button when a prop is picked up.
+		var prompt = Obj("SkillPrompt", skill.gameObject);
+		prompt.AddComponent<Renderer>();
+		prompt.AddComponent<SkillPrompt>();
+		Button("Bt_Shop", choose.Lv, buttonM, "Shop_Open");
+	}
 }
 
 public static partial class Show
@@ -73,6 +133,10 @@ public static partial class Show
 		var prop = roots[(int)SceneCtrl.SceneName.Prop].GetComponent<End_Prop>();
 		if (prop.gameObject.activeSelf)
 			line += "  props tab " + (prop.prop.activeSelf ? "prop" : prop.coin.activeSelf ? "coin" : "shop");
+		var shop = roots[(int)SceneCtrl.SceneName.Shop].GetComponent<ShopCtrl>();
+		if (shop.gameObject.activeSelf)
+			line += "  shop tab " + (shop.skill.activeSelf ? "skill" : "trail")
+				+ (shop.skill.GetComponent<SkillDate>().IfPay.activeSelf ? ", unlock " + SkillDate.s : "");
 		Console.WriteLine(line);
 	}
 }

@@ -37,4 +37,24 @@ public class EconomyTests
 			Assert.Equal(0, run.Errors);
 		}
 	}
+
+	[Fact]
+	public void ShopChoosesAnOwnedSkillShowsTheProgressOfAnUnownedOneAndChoosesATrail()
+	{
+		using (var run = Chooser(null, ("First", 1), ("Clover", "0"), ("stay", 1), ("Trail1", 1), ("Challenge_LV1", 10)))
+		{
+			BillingShown(run);
+			run.Do("tap Stage-1", "wait 2", "tap Bt_Shop", "wait 1", "tap stay");
+			Assert.Equal(1, run.Get("SkillDate", "SkillID"));
+			var shown = run.Do("tap crash", "wait 1", "show");
+			Assert.Contains("Shop: Num=10", shown);
+			Assert.Contains("skill 1  trail 0  shop tab skill, unlock crash", shown);
+			Assert.Contains("PayAndroid 1 冲刺技能: unpaid", run.Do("tap BuyGo"));
+			Assert.Equal(0, run.Pref("crash"));
+			Assert.Contains("skill 1  trail 1  shop tab trail", run.Do("tap CloseUnLock", "tap Tag2", "tap 01Trail1", "show"));
+			run.Do("tap shop/Bt_close", "wait 1");
+			Assert.Equal(1, run.Pref("Skill"));
+			Assert.Equal(0, run.Errors);
+		}
+	}
 }
