@@ -10,6 +10,7 @@ public static partial class Scene
 	{
 		BuildProp();
 		BuildShop();
+		BuildChest();
 	}
 
 	/// <summary>A tab button (a tk2dSprite) sending method to target, with its title.</summary>
@@ -122,6 +123,25 @@ public static partial class Scene
 		prompt.AddComponent<SkillPrompt>();
 		Button("Bt_Shop", choose.Lv, buttonM, "Shop_Open");
 	}
+
+	/// <summary>The star chest on the level list, the TipsSystem and its "Tips/Tip" prefab.</summary>
+	static void BuildChest()
+	{
+		var chest = Button("Reward", choose.Lv, null, "GetReward");
+		chest.sendMessageTarget = chest.gameObject;
+		chest.gameObject.AddComponent<Animation>();
+		var reward = chest.gameObject.AddComponent<RewardCtrl>();
+		reward.Num = Obj("Num", chest.gameObject);
+		reward.StarNum = Label("StarNum", reward.Num);
+
+		Obj("TipsSystem").AddComponent<BelviNia.Common.TipsSystem>();
+		var tipGo = Obj("Tip");
+		var tip = tipGo.AddComponent<Tip>();
+		tip.image = Obj("Image", tipGo).AddComponent<SpriteRenderer>();
+		tip.text = Label("Label", tipGo);
+		tip.images = Many(2, i => new UnityEngine.Sprite { name = "Tip" + i });
+		Resources.Register("Tips/Tip", Engine.MakeAsset(tipGo));
+	}
 }
 
 public static partial class Show
@@ -137,6 +157,8 @@ public static partial class Show
 		if (shop.gameObject.activeSelf)
 			line += "  shop tab " + (shop.skill.activeSelf ? "skill" : "trail")
 				+ (shop.skill.GetComponent<SkillDate>().IfPay.activeSelf ? ", unlock " + SkillDate.s : "");
+		var tips = SingletonBehaviour<BelviNia.Common.TipsSystem>.Instance.GetComponentsInChildren<Tip>();
+		if (tips.Length > 0) line += "  tips " + tips.Length;
 		Console.WriteLine(line);
 	}
 }

@@ -57,4 +57,21 @@ public class EconomyTests
 			Assert.Equal(0, run.Errors);
 		}
 	}
+
+	[Fact]
+	public void StarChestGivesACloverWithAFloatingTipAndRaisesItsTarget()
+	{
+		using (var run = Chooser(null, ("First", 1), ("Clover", "0"), ("Star0", 13)))
+		{
+			Assert.Contains("StarNum=13/12", run.Do("tap ArrowR", "wait 1", "tap Stage0", "wait 2", "show"));
+			var shown = run.Do("tap Reward", "show");
+			Assert.Contains("clovers 1", shown);
+			Assert.Contains("tips 1", shown);
+			Assert.Contains("StarNum=13/24", shown);
+			Assert.DoesNotContain("tips", run.Do("wait 1.5", "show"));
+			Assert.Contains("Reward refuses", run.Do("tap Reward"));
+			Assert.Equal(1, run.Get("DateCtrl", "Clover"));
+			Assert.Equal(0, run.Errors);
+		}
+	}
 }
