@@ -11,6 +11,7 @@ public static partial class Scene
 		BuildProp();
 		BuildShop();
 		BuildChest();
+		BuildStarTarget();
 	}
 
 	/// <summary>A tab button (a tk2dSprite) sending method to target, with its title.</summary>
@@ -141,6 +142,20 @@ public static partial class Scene
 		tip.text = Label("Label", tipGo);
 		tip.images = Many(2, i => new UnityEngine.Sprite { name = "Tip" + i });
 		Resources.Register("Tips/Tip", Engine.MakeAsset(tipGo));
+	}
+
+	/// <summary>The star target (stars still needed for the next chapter) and its button on the
+	/// stage map.</summary>
+	static void BuildStarTarget()
+	{
+		var st = root(SceneCtrl.SceneName.StarTarget);
+		var ctrl = st.AddComponent<StarTargetCtrl>();
+		ctrl.starT = Label("starT", st);
+		ctrl.jiesuoGo = Obj("jiesuo", st);
+		Button("Bt_BuyStage", ctrl.jiesuoGo, buttonM, "BuyStage");
+		Button("Bt_GetStar", st, st, "GetStar");
+		Button("Bt_CloseStarTarget", st, buttonM, "CloseStarTarget");
+		Button("Bt_StarTarget", choose.StageM, buttonM, "StarTarget");
 	}
 }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 /// <summary>Jobs 13, 14, 15, 17 and 21: shop, props popup, star chest, star target, save data.</summary>
@@ -71,6 +72,30 @@ public class EconomyTests
 			Assert.DoesNotContain("tips", run.Do("wait 1.5", "show"));
 			Assert.Contains("Reward refuses", run.Do("tap Reward"));
 			Assert.Equal(1, run.Get("DateCtrl", "Clover"));
+			Assert.Equal(0, run.Errors);
+		}
+	}
+
+	[Fact]
+	public void StarTargetShowsTheStarsNeededGoesToTheFirstLevelShortOfThreeStarsAndBuysNothingUnpaid()
+	{
+		// Every level of stage -1 and level 1 of stage 0 have 3 stars: the target is level 2 of stage 0.
+		var stars = Enumerable.Range(1, 8).Select(l => ("Challenge_Star-1" + l, (object)3))
+			.Concat(new (string, object)[] { ("Challenge_Star01", 3), ("First", 1), ("Clover", "0"), ("StarAll", "10") }).ToArray();
+		using (var run = Chooser(null, stars))
+		{
+			BillingShown(run);
+			var shown = run.Do("tap ArrowR", "wait 1", "click", "tap Bt_StarTarget", "show");
+			Assert.Contains("screens: Main_Challenge, StarTarget", shown);
+			Assert.Contains("StarTarget: starT=15", shown);
+			Assert.Contains("PayAndroid 6 解锁章节: unpaid", run.Do("tap Bt_BuyStage"));
+			Assert.Equal(3, run.Pref("Challenge_LV0"));
+			Assert.Contains("screens: Main_Challenge, StarTarget", run.Do("show"));
+			shown = run.Do("tap Bt_GetStar", "wait 2", "show");
+			Assert.DoesNotContain("StarTarget", shown);
+			Assert.Contains("StarNum=0/12", shown);
+			Assert.Contains("stage 0", shown);
+			Assert.Equal(2, run.Get("StarTargetCtrl", "TargetLv"));
 			Assert.Equal(0, run.Errors);
 		}
 	}
