@@ -99,4 +99,28 @@ public class EconomyTests
 			Assert.Equal(0, run.Errors);
 		}
 	}
+
+	[Fact]
+	public void CountersSurviveARestartAndACoinValueChangedBehindTheShadowIsRefused()
+	{
+		var save = GameRun.NewSave();
+		using (var run = new GameRun(save, ("First", 1), ("Clover", "0")))
+		{
+			foreach (var (key, value) in new[] { ("Coin", 1234), ("Clover", 7), ("Shield", 2), ("Slower", 3), ("Smaller", 4), ("StarAll", 9) })
+				run.Set("DateCtrl", key, value);
+			run.Set("SkillDate", "SkillID", 2);
+		}
+		using (var run = new GameRun(save))
+		{
+			var shown = run.Do("show");
+			Assert.Contains("coins 1234  clovers 7  shield 2  slower 3  smaller 4  power 0  score 0  stars 9", shown);
+			Assert.Contains("skill 2  trail 0", shown);
+			run.Set("DateCtrl", "mCoin", 99999);
+			Assert.Contains("coins 1234", run.Do("show"));
+			run.Set("DateCtrl", "mCoin", 99999);
+			run.Set("DateCtrl", "Coin", 5);
+			Assert.Equal(1234, run.Get("DateCtrl", "Coin"));
+			Assert.Equal(0, run.Errors);
+		}
+	}
 }
