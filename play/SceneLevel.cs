@@ -144,24 +144,6 @@ public static partial class Scene
 		Button("Bt_Play", com, buttonM, "Pause_Play");
 		Button("Bt_Home", com, buttonM, "Pause_Back");
 		Button("Bt_Restart", com, buttonM, "RestartOnClick");
-
-		// Until the economy's Prop popup is built, the fields it reads on opening.
-		var prop = root(SceneCtrl.SceneName.Prop).GetComponent<End_Prop>();
-		var propGo = prop.gameObject;
-		prop.StageM = Obj("StageM", propGo, false);
-		prop.NoClick = Obj("NoClick", propGo, false);
-		prop.Tag1 = Sprite("Tag1", propGo).GetComponent<tk2dSprite>();
-		prop.Tag2 = Sprite("Tag2", propGo).GetComponent<tk2dSprite>();
-		prop.Tag3 = Sprite("Tag3", propGo).GetComponent<tk2dSprite>();
-		prop.tag1title = Obj("tag1title", propGo);
-		prop.tag2title = Obj("tag2title", propGo);
-		prop.tag3title = Obj("tag3title", propGo);
-		prop.prop = Obj("prop", propGo);
-		prop.shop = Obj("shop", propGo);
-		prop.coin = Obj("coin", propGo);
-		prop.equppied = Many(3, i => Obj("equppied" + i, prop.prop));
-		prop.use = Many(3, i => Obj("use" + i, prop.prop));
-		prop.price = Many(3, i => Obj("price" + i, prop.prop));
 	}
 }
 
