@@ -100,8 +100,9 @@ public class MenuTests
 		{
 			run.Do("click", "wait 2", "tap ArrowR", "wait 1", "tap Stage0", "wait 2");
 			Assert.Contains("popups: CG", run.Do("tap Lv1", "wait 0.5", "click", "wait 0.2", "show"));
-			Assert.Equal(0, run.Errors);
 			Assert.Contains("StartLevel N0_1", run.Do("wait 2", "click", "wait 2"));
+			Assert.Contains("play: stars taken 0", run.Do("wait 1", "show"));
+			Assert.Equal(0, run.Errors);
 		}
 	}
 
