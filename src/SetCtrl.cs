@@ -13,11 +13,11 @@ public class SetCtrl : MonoBehaviour {
 		// Resets to the closed state on each enable: arrow rotated 180 and panel at local y 0.3.
 		CSTransform.SetEulerAnglesZ (transform, 180);
 		CSTransform.SetLocalPositionY(Set_choose.transform,0.3f);
-		// As Set_GameStyle does: CtrlStyle 1 places the selector at x -2.9, any other value at 1.25.
-		if(CtrlStyle==1){
-			CSTransform.SetLocalPositionX(CtrlStyleChoose.transform,-2.9f);
-		}else{
+		// As Set_GameStyle does: CtrlStyle 1 places the selector at x -2.9; any other value at 1.25.
+		if(CtrlStyle!=1){
 			CSTransform.SetLocalPositionX(CtrlStyleChoose.transform,1.25f);
+		}else{
+			CSTransform.SetLocalPositionX(CtrlStyleChoose.transform,-2.9f);
 		}
 	}
 
