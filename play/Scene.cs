@@ -246,6 +246,7 @@ public static partial class Scene
 		BuildSystem();
 		BuildBosses();
 		BuildServices();
+		BuildEnemies();
 		BuildLevels();
 	}
 
@@ -256,6 +257,7 @@ public static partial class Scene
 	static partial void BuildSystem();
 	static partial void BuildBosses();
 	static partial void BuildServices();
+	static partial void BuildEnemies();
 
 	static void BuildTeach(GameObject teach, GameObject container, GameObject player, PlayerCtrl playerCtrl, Occlusion occlusion, tk2dUIItem fly, tk2dUIItem skill)
 	{

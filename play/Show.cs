@@ -14,6 +14,7 @@ public static partial class Show
 	static partial void ShowSystem();
 	static partial void ShowBosses();
 	static partial void ShowServices();
+	static partial void ShowEnemies();
 
 	/// <summary>Objects outside the screen roots that open over them.</summary>
 	static readonly string[] Popups = { "Gift", "Sign", "Cover", "CG", "TipsObj", "MaskObj", "Change", "C_die(Clone)", "NoPower" };
@@ -44,5 +45,6 @@ public static partial class Show
 		ShowSystem();
 		ShowBosses();
 		ShowServices();
+		ShowEnemies();
 	}
 }
