@@ -44,6 +44,16 @@ public static partial class Scene
 
 	static GameObject Prefab(GameObject go) { return Engine.MakeAsset(go); }
 
+	/// <summary>An Animation whose default clip (name, length, wrap, one event) stands in for the
+	/// missing clip asset.</summary>
+	static void Clip(GameObject go, string name, float length, WrapMode wrap, float at, string call)
+	{
+		var clip = new AnimationClip { length = length, wrapMode = wrap, events = new[] { new AnimationEvent { time = at, functionName = call } } };
+		var anim = go.AddComponent<Animation>();
+		anim.AddClip(clip, name);
+		anim.clip = clip;
+	}
+
 	/// <summary>A particle effect prefab that removes itself after its time.</summary>
 	static GameObject Effect(string name)
 	{
@@ -137,9 +147,9 @@ public static partial class Scene
 	{
 		var go = At(Obj("Enemy6", lv), x, y);
 		Col<BoxCollider>(go, true, 1.6f, 1.6f);
-		go.AddComponent<Animation>();
+		Clip(go, "bite", 0.6f, WrapMode.Once, 0.3f, "M_Bit");
 		go.AddComponent<Enemy6>();
-		Col<BoxCollider>(Obj("Mouth", go, true, "touch_die"), true, 0.5f, 0.5f);
+		Col<BoxCollider>(Obj("Mouth", go, true, "touch_die"), true, 1f, 1.6f);
 		return go;
 	}
 
@@ -192,7 +202,7 @@ public static partial class Scene
 	static GameObject MakeEnemy10(GameObject lv, float x, float y)
 	{
 		var go = At(Obj("Enemy10", lv), x, y);
-		go.AddComponent<Animation>();
+		Clip(go, "walk", 1f, WrapMode.Loop, 0.5f, "Anim_Pincers");
 		var e = go.AddComponent<Enemy10>();
 		e.pincers = Animated("Pincers", go, "touch_die");
 		Col<BoxCollider>(e.pincers.gameObject, true, 0.8f, 0.4f);
@@ -363,7 +373,14 @@ public static partial class Scene
 		Fill("StageS0_Lv5", lv => { MakeEnemy2Appear(lv, -1, 0); MakeWater(lv, 2, -2.2f); });
 		Fill("StageS0_Lv6", lv => { MakeEnemy6(lv, 0, -2f); MakeEnemy10(lv, -6, -2.2f); MakeEggs(lv, 2, -2.1f); });
 		Fill("StageS0_Lv7", lv => { MakeEnemy8(lv, 2, -1.2f); MakeEnemy11(lv, -1.5f, -2f); });
-		Fill("StageS0_Lv8", lv => { Walls(lv); MakeEnemy13(lv, 3, -1.6f); });
+		Fill("StageS0_Lv8", lv =>
+		{
+			// The rival's arena: its ceiling pushes down instead of killing, the key sits out of the way.
+			Walls(lv);
+			lv.transform.Find("Thorns").tag = "down";
+			lv.GetComponent<ChallengeSLVCtrl>().Key_Position = new Vector3(-5.5f, -0.3f, 0);
+			MakeEnemy13(lv, 3, -1.6f);
+		});
 		Fill("Stage1_Lv1", lv => { Walls(lv); MakeEnemy9(lv, 0, -1.2f); MakeEnemy12(lv, -1, -0.5f, true); MakeEnemy12(lv, 3, -0.3f, false); });
 		Fill("Stage1_Lv2", lv => MakeProps(lv, -1, -2.2f));
 	}
@@ -393,10 +410,20 @@ public static partial class Show
 			.Select(c =>
 			{
 				var p = c is Enemy5 ? ((Enemy5)c).Enemy.transform.position : c.transform.position;
-				var s = string.Format("{0} ({1:0.0}, {2:0.0})", c.name, p.x, p.y);
-				if (c is Enemy13) s += " power " + ((Enemy13)c).Power.startSize.ToString("0.0");
-				return s;
+				return string.Format("{0} ({1:0.0}, {2:0.0}){3}", c.name, p.x, p.y, State(c));
 			}).ToList();
 		if (shown.Count > 0) Console.WriteLine("enemies: " + string.Join(", ", shown));
+	}
+
+	/// <summary>What the kind is doing, where its code keeps it.</summary>
+	static string State(Component c)
+	{
+		if (c is Enemy1) return ((Enemy1)c).Enemy.GetComponent<CapsuleCollider>().radius > 0.3f ? " puffed" : "";
+		if (c is Enemy6) return c.animation.isPlaying ? " biting" : "";
+		if (c is Enemy10) return ((Enemy10)c).pincers.IsPlaying("Enemy10") ? " pincers" : "";
+		if (c is Enemy11) return ((Enemy11)c).AttackRange.collider.enabled ? " striking" : "";
+		if (c is Enemy12) return ((Enemy12)c).Body.activeSelf ? "" : " exploded";
+		if (c is Enemy13) return " power " + ((Enemy13)c).Power.startSize.ToString("0.0") + (((Enemy13)c).Power.isPlaying ? "" : " dead");
+		return "";
 	}
 }

@@ -78,11 +78,28 @@ namespace UnityEngine
 		public float normalizedTime;
 		public float length = 1f;
 		public WrapMode wrapMode;
+		internal AnimationEvent[] events = new AnimationEvent[0];
+	}
+	/// <summary>A call by name (SendMessage) at a time into its clip.</summary>
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+	/// <summary>A clip as the missing clip assets would define it: its name, length, wrap mode and events.</summary>
+	public class AnimationClip : Object
+	{
+		public float length = 1f;
+		public WrapMode wrapMode;
+		public AnimationEvent[] events = new AnimationEvent[0];
 	}
 	/// <summary>Legacy animation: a clip plays for its length (1 s for the blank clips here) in game time,
-	/// or until a non-looping state's normalizedTime (set by the caller) reaches 1.</summary>
+	/// or until a non-looping state's normalizedTime (set by the caller) reaches 1; Play() plays the
+	/// default clip, a clip already playing goes on, and its events are sent at their times.</summary>
 	public class Animation : Behaviour
 	{
+		public AnimationClip clip;
+		[SerializeField] List<AnimationClip> clips = new List<AnimationClip>();
 		[NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		[NonSerialized] AnimationState current;
 		[NonSerialized] float startTime;
@@ -91,12 +108,33 @@ namespace UnityEngine
 			get
 			{
 				AnimationState s;
-				if (!states.TryGetValue(clipName, out s)) states[clipName] = s = new AnimationState();
+				if (!states.TryGetValue(clipName, out s))
+				{
+					states[clipName] = s = new AnimationState();
+					var c = clips.Find(x => x.name == clipName);
+					if (c != null) { s.length = c.length; s.wrapMode = c.wrapMode; s.events = c.events; }
+				}
 				return s;
 			}
 		}
-		public bool Play() { return Play("default"); }
-		public bool Play(string clipName) { current = this[clipName]; current.normalizedTime = 0; startTime = Time.time; return true; }
+		public void AddClip(AnimationClip c, string newName) { c.name = newName; clips.Add(c); }
+		public bool Play() { return Play(clip != null ? clip.name : "default"); }
+		public bool Play(string clipName)
+		{
+			if (IsPlaying(clipName)) return true;
+			current = this[clipName]; current.normalizedTime = 0; startTime = Time.time;
+			Cycle(current, startTime);
+			return true;
+		}
+		/// <summary>Sends the events of one pass of the clip (from start) and, for a loop, of the next.</summary>
+		void Cycle(AnimationState s, float start)
+		{
+			float played = startTime;
+			foreach (var e in s.events)
+				Engine.Later(start + e.time - Time.time, () => { if (current == s && startTime == played && !destroyed && gameObject.activeInHierarchy) Engine.SendMessage(gameObject, e.functionName, null, false); });
+			if (s.wrapMode == WrapMode.Loop)
+				Engine.Later(start + s.length - Time.time, () => { if (current == s && startTime == played) Cycle(s, start + s.length); });
+		}
 		public void Stop() { current = null; }
 		public void Sample() { }
 		public bool isPlaying

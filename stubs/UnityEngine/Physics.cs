@@ -1,5 +1,5 @@
-// Plain stand-in for Unity's 3D physics as this 2D game uses it: rigidbody velocity and gravity
-// integrated in fixed steps, box/sphere/capsule overlaps taken as world-space boxes, solid contacts
+// Plain stand-in for Unity's 3D physics as this 2D game uses it: rigidbody velocity, gravity and
+// spin about z (angularVelocity) integrated in fixed steps, box/sphere/capsule overlaps taken as world-space boxes, solid contacts
 // pushed apart, OnTrigger/OnCollision Enter/Stay/Exit sent to both sides, and Physics.Raycast.
 using System;
 using System.Collections.Generic;
@@ -142,6 +142,7 @@ namespace UnityEngine
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				for (int a = 0; a < 3; a++) if (rb.Frozen(a)) { var v = rb.velocity; v[a] = 0; rb.velocity = v; }
 				rb.transform.position += rb.velocity * dt;
+				if (rb.angularVelocity.z != 0 && !rb.Frozen(5)) rb.transform.rotation = Quaternion.Euler(0, 0, rb.angularVelocity.z * Mathf.Rad2Deg * dt) * rb.transform.rotation;
 			}
 
 			var cols = Live();
