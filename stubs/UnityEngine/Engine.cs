@@ -83,6 +83,9 @@ namespace UnityEngine
 				Time.inFixed = false;
 			}
 			ForEachLive("Update");
+			foreach (var go in SceneObjects())
+				if (go.activeInHierarchy)
+					foreach (var a in go.GetComponents<Animator>()) if (a.enabled) a.Tick(Time.deltaTime);
 			foreach (var t in timers.ToArray())
 			{
 				if (t.due > Time.time || !timers.Contains(t)) continue;

@@ -1,5 +1,6 @@
 // Plain stand-in for Unity's audio, rendering, animation and particles: they keep their state
-// (clip, isPlaying, color, sprite, text) and make no sound and no picture. Also the camera's
+// (clip, isPlaying, color, sprite, text) and make no sound and no picture; an Animator runs the
+// states and events of the controller the host gives it. Also the camera's
 // screen-to-world mapping, WWW (a real HTTP GET) and Social (leaderboards: log only).
 using System;
 using System.Collections.Generic;
@@ -111,14 +112,64 @@ namespace UnityEngine
 		internal string state;
 		public bool IsName(string name) { return state == name; }
 	}
-	/// <summary>Animator: keeps its parameters; the state machine is not run (no clips here).</summary>
+	/// <summary>The state machine an Animator runs, as the host defines it (the controller asset is
+	/// missing): states with a length and timed events; the first state is the default.</summary>
+	public class RuntimeAnimatorController : Object
+	{
+		public class State
+		{
+			public string name;
+			public float length = 1f;
+			public bool loop;
+			public List<KeyValuePair<float, string>> events = new List<KeyValuePair<float, string>>();
+		}
+		/// <summary>From a state (null: any other state) to another when the parameter has the value,
+		/// or at the end of the clip when parameter is null.</summary>
+		public class Transition { public string from, to, parameter; public object value; }
+		public List<State> states = new List<State>();
+		public List<Transition> transitions = new List<Transition>();
+	}
+	/// <summary>Animator: keeps its parameters and runs its controller in game time: sends the clips'
+	/// events by SendMessage at their times and takes the first transition whose condition holds.</summary>
 	public class Animator : Behaviour
 	{
 		[NonSerialized] readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		[NonSerialized] RuntimeAnimatorController.State state;
+		[NonSerialized] float time;
+		[NonSerialized] int lastFrame;
 		public AnimatorUpdateMode updateMode;
+		public RuntimeAnimatorController runtimeAnimatorController;
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = "" }; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = state == null ? "" : state.name }; }
+
+		/// <summary>One frame of dt seconds; an animator that was off last frame starts over in its default state.</summary>
+		internal void Tick(float dt)
+		{
+			var c = runtimeAnimatorController;
+			if (c == null || c.states.Count == 0) return;
+			if (state == null || lastFrame != Engine.FrameCount - 1) { state = c.states[0]; time = 0; }
+			lastFrame = Engine.FrameCount;
+			float from = time;
+			time += dt;
+			foreach (var e in state.events.ToArray())
+				for (float t = e.Key; t <= time; t += state.length)
+				{
+					if (t > from || t == 0 && from == 0) Engine.SendMessage(gameObject, e.Value, null, false);
+					if (!state.loop) break;
+				}
+			foreach (var tr in c.transitions)
+			{
+				if (tr.to == state.name || tr.from != null && tr.from != state.name) continue;
+				object v;
+				bool go = tr.parameter == null ? !state.loop && time >= state.length
+					: parameters.TryGetValue(tr.parameter, out v) && v.Equals(tr.value);
+				if (!go) continue;
+				state = c.states.Find(s => s.name == tr.to);
+				time = 0;
+				break;
+			}
+		}
 	}
 
 	public class Camera : Behaviour

@@ -38,10 +38,29 @@ namespace UnityEngine
 		internal bool Frozen(int axis) { return (constraints & (RigidbodyConstraints)(2 << axis)) != 0; }
 	}
 
-	/// <summary>Keeps its connected body; the joint itself is not simulated.</summary>
+	/// <summary>Holds its connected body within the distance it had from the joint when connected,
+	/// as a thread does (the body swings below, it does not fall away).</summary>
 	public class HingeJoint : Component
 	{
-		public Rigidbody connectedBody;
+		[NonSerialized] Rigidbody body;
+		[NonSerialized] float length;
+		public Rigidbody connectedBody
+		{
+			get { return body; }
+			set { if (value != body && value != null) length = (value.transform.position - transform.position).magnitude; body = value; }
+		}
+		internal void Hold()
+		{
+			if (body == null || body.destroyed || !body.gameObject.activeInHierarchy) return;
+			Vector3 d = body.transform.position - transform.position;
+			float m = d.magnitude;
+			if (m <= length || m == 0) return;
+			Vector3 n = d / m;
+			body.transform.position = transform.position + n * length;
+			Vector3 v = body.velocity;
+			float out_ = v.x * n.x + v.y * n.y + v.z * n.z;
+			if (out_ > 0) body.velocity -= n * out_;
+		}
 	}
 
 	public struct Bounds
@@ -143,6 +162,8 @@ namespace UnityEngine
 				for (int a = 0; a < 3; a++) if (rb.Frozen(a)) { var v = rb.velocity; v[a] = 0; rb.velocity = v; }
 				rb.transform.position += rb.velocity * dt;
 			}
+			foreach (var go in Engine.SceneObjects())
+				if (go.activeInHierarchy) foreach (var j in go.GetComponents<HingeJoint>()) j.Hold();
 
 			var cols = Live();
 			var now = new Dictionary<(Collider, Collider), bool>();
