@@ -105,9 +105,10 @@ public static partial class Scene
 		ctrl.Prompt = Obj("Prompt", main, false);
 		Button("Bt_ClosePrompt", ctrl.Prompt, main, "ClosePrompt");
 		Solid("Floor", main, "touch_walk", new Vector3(0, -3, 0), new Vector3(20, 1, 1));
-		Solid("Wall", main, "touch_turn", new Vector3(-6.5f, 0, 0), new Vector3(1, 10, 1));
+		Solid("WallL", main, "touch_turn", new Vector3(-6.5f, 0, 0), new Vector3(1, 40, 1));
+		Solid("WallR", main, "touch_turn", new Vector3(7.5f, 0, 0), new Vector3(1, 40, 1));
 
-		// A small spider on its thread: the body drops on the hinge from the thread's root.
+		// The boss's body turns the player as the walls do. A small spider on its thread: the body drops on the hinge from the thread's root.
 		var thread = Obj("Enemy7M");
 		thread.AddComponent<LineRenderer>();
 		thread.AddComponent<HingeJoint>();
@@ -125,9 +126,9 @@ public static partial class Scene
 		var stage = boss.AddComponent<Boss_Stage2>();
 		stage.web = Prefab<Skill_web>("Skill_web", "web", new Vector3(3, 3, 1));
 		stage.Stab = Obj("Stab", boss, false);
-		stage.Stab.transform.localPosition = new Vector3(-5, 0, 0);
+		stage.Stab.transform.localPosition = new Vector3(-5, 4, 0);
 		stage.Stab.AddComponent<Skill_stab>().Foot = Solid("Foot", stage.Stab, "touch_die", new Vector3(0, 4.5f, 0), new Vector3(0.4f, 1.5f, 1), true);
-		BossZone(boss, "Body", Boss_Trigger.trigger.behurt, new Vector3(0.5f, -0.5f, 0), new Vector3(2, 3, 1), false);
+		BossZone(boss, "Body", Boss_Trigger.trigger.behurt, new Vector3(0.5f, 0.5f, 0), new Vector3(2, 7, 1), false);
 		BossZone(boss, "Attack1", Boss_Trigger.trigger.attack1, new Vector3(-2, -1, 0), new Vector3(2, 4, 1), true);
 		BossZone(boss, "Attack2", Boss_Trigger.trigger.attack2, new Vector3(-5, -1, 0), new Vector3(4, 4, 1), true);
 		ctrl.Boss_Spider = Engine.MakeAsset(boss).GetComponent<Boss_Stage2>();
@@ -135,7 +136,7 @@ public static partial class Scene
 
 	static void BossZone(GameObject boss, string name, Boss_Trigger.trigger style, Vector3 position, Vector3 size, bool trigger)
 	{
-		Solid(name, boss, null, position, size, trigger).AddComponent<Boss_Trigger>().style = style;
+		Solid(name, boss, trigger ? null : "touch_turn", position, size, trigger).AddComponent<Boss_Trigger>().style = style;
 	}
 
 	/// <summary>The boss's states: normal (default, looping), hurt while beHurt, one clip per skill;
