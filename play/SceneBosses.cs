@@ -127,7 +127,7 @@ public static partial class Scene
 		stage.web = Prefab<Skill_web>("Skill_web", "web", new Vector3(3, 3, 1));
 		stage.Stab = Obj("Stab", boss, false);
 		stage.Stab.transform.localPosition = new Vector3(-5, 4, 0);
-		stage.Stab.AddComponent<Skill_stab>().Foot = Solid("Foot", stage.Stab, "touch_die", new Vector3(0, 4.5f, 0), new Vector3(0.4f, 1.5f, 1), true);
+		stage.Stab.AddComponent<Skill_stab>().Foot = Solid("Foot", stage.Stab, "touch_die", new Vector3(0, 4.5f, 0), new Vector3(1.5f, 1.5f, 1), true);
 		BossZone(boss, "Body", Boss_Trigger.trigger.behurt, new Vector3(0.5f, 0.5f, 0), new Vector3(2, 7, 1), false);
 		BossZone(boss, "Attack1", Boss_Trigger.trigger.attack1, new Vector3(-2, -1, 0), new Vector3(2, 4, 1), true);
 		BossZone(boss, "Attack2", Boss_Trigger.trigger.attack2, new Vector3(-5, -1, 0), new Vector3(4, 4, 1), true);
