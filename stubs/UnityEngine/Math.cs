@@ -148,6 +148,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
+		/// <summary>Restarts the sequence from a seed (the tests start each run from the same one).</summary>
+		public static int seed { set { rng = new System.Random(value); } }
 		/// <summary>Integer form: max is exclusive (max itself when min == max).</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		/// <summary>Float form: both ends inclusive.</summary>

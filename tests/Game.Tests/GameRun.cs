@@ -9,7 +9,7 @@ using Xunit;
 
 /// <summary>
 /// One start of the game through the host (play/): its assemblies are loaded afresh, so each run
-/// begins with the game's static state as a new process has it. Commands and their printed output
+/// begins with the game's static state as a new process has it, and Random from the same seed. Commands and their printed output
 /// are the host's own; a save folder can be shared by several runs.
 /// </summary>
 public sealed class GameRun : IDisposable
@@ -57,6 +57,7 @@ public sealed class GameRun : IDisposable
 		{
 			var prefsType = Type("PlayerPrefs");
 			prefsType.GetMethod("UseFolder").Invoke(null, new object[] { Save });
+			Type("Random").GetProperty("seed").SetValue(null, 2);
 			foreach (var p in prefs) prefsType.GetMethod(p.value is string ? "SetString" : "SetInt").Invoke(null, new object[] { p.key, p.value });
 			prefsType.GetMethod("Save").Invoke(null, null);
 			return null;
