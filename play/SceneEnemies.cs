@@ -9,6 +9,8 @@ using UnityEngine;
 
 public static partial class Scene
 {
+	/// <summary>Places a part in its level; called once its children are built, as a child keeps
+	/// its world position (the origin) when parented.</summary>
 	static GameObject At(GameObject go, float x, float y)
 	{
 		go.transform.localPosition = new Vector3(x, y, 0);
@@ -75,14 +77,14 @@ public static partial class Scene
 	/// <summary>A one-eyed blob: its trigger (the object itself) puffs it up, its body kills.</summary>
 	static GameObject MakeEnemy1(GameObject lv, float x, float y)
 	{
-		var go = At(Obj("Enemy1", lv), x, y);
+		var go = Obj("Enemy1", lv);
 		Col<BoxCollider>(go, true, 2f, 2f);
 		var e = go.AddComponent<Enemy1>();
 		e.Enemy = Animated("Enemy", go, "touch_die");
 		Col<CapsuleCollider>(e.Enemy.gameObject, true, 0.52f, 0.52f);
 		e.Eye_white = Sprite("Eye_white", e.Enemy.gameObject);
 		e.Eye_black = Sprite("Eye_black", e.Eye_white);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>The blob that falls from its spawner (an Animation that plays as it spawns).</summary>
@@ -112,10 +114,10 @@ public static partial class Scene
 	/// <summary>A plant that flinches (clip Enemy3_Hit) when touched, and kills.</summary>
 	static GameObject MakeEnemy3(GameObject lv, float x, float y)
 	{
-		var go = At(Obj("Enemy3", lv, true, "touch_die"), x, y);
+		var go = Obj("Enemy3", lv, true, "touch_die");
 		Col<CapsuleCollider>(go, true, 0.6f, 1f);
 		go.AddComponent<Enemy3>().Enemy = Animated("Enemy", go);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>Spinning rocks (tag Enemy5) rained by their spawner; they splash in water.</summary>
@@ -145,12 +147,12 @@ public static partial class Scene
 	/// <summary>A biter: its range (the object) starts the bite clip, its mouth kills.</summary>
 	static GameObject MakeEnemy6(GameObject lv, float x, float y)
 	{
-		var go = At(Obj("Enemy6", lv), x, y);
+		var go = Obj("Enemy6", lv);
 		Col<BoxCollider>(go, true, 1.6f, 1.6f);
 		Clip(go, "bite", 0.6f, WrapMode.Once, 0.3f, "M_Bit");
 		go.AddComponent<Enemy6>();
 		Col<BoxCollider>(Obj("Mouth", go, true, "touch_die"), true, 1f, 1.6f);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>A seaweed that chases a player caught in the web next to it.</summary>
@@ -201,13 +203,13 @@ public static partial class Scene
 	/// <summary>A crab that walks right and wraps; its walk clip snaps the pincers by an event.</summary>
 	static GameObject MakeEnemy10(GameObject lv, float x, float y)
 	{
-		var go = At(Obj("Enemy10", lv), x, y);
+		var go = Obj("Enemy10", lv);
 		Clip(go, "walk", 1f, WrapMode.Loop, 0.5f, "Anim_Pincers");
 		var e = go.AddComponent<Enemy10>();
 		e.pincers = Animated("Pincers", go, "touch_die");
 		Col<BoxCollider>(e.pincers.gameObject, true, 0.8f, 0.4f);
 		e.Eye = Sprite("Eye", go);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>A snake: its range (the object) starts a strike whose AttackRange kills for 0.2 s.</summary>
@@ -225,7 +227,7 @@ public static partial class Scene
 	/// <summary>A drifting flyer that explodes on the player (and kills) or vanishes on a floor.</summary>
 	static GameObject MakeEnemy12(GameObject lv, float x, float y, bool stay)
 	{
-		var go = At(Obj("Enemy12", lv, true, "touch_die"), x, y);
+		var go = Obj("Enemy12", lv, true, "touch_die");
 		Col<CapsuleCollider>(go, false, 0.5f, 0.5f);
 		Body(go, false);
 		var e = go.AddComponent<Enemy12>();
@@ -237,7 +239,7 @@ public static partial class Scene
 		e.PSdisappear = Effect("PSdisappear");
 		if (GameObject.Find("MusicM") == null)
 			Obj("MusicM").AddComponent<MusicM>().Sounds = Many(2, i => new AudioClip { name = ((MusicM.Sound)i).ToString() });
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>The rival seed: it flies, turns, dashes and stays on its own; the player's crash
@@ -253,7 +255,7 @@ public static partial class Scene
 		fall.Splash_in = SplashPrefab("Splash_in", Splash.animN.Water_in);
 		fall.Splash_out = SplashPrefab("Splash_out", Splash.animN.Water_out);
 
-		var go = At(Sprite("Enemy13", lv), x, y);
+		var go = Sprite("Enemy13", lv);
 		go.tag = "Enemy13";
 		Col<CapsuleCollider>(go, false, 0.52f, 1f);
 		Body(go, false);
@@ -270,7 +272,7 @@ public static partial class Scene
 		e.Splash_out = fall.Splash_out;
 		e.DangerCollider = Obj("DangerCollider", go, false, "touch_die");
 		Col<CapsuleCollider>(e.DangerCollider, true, 0.6f, 1f);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>The eyed egg that blinks and shakes (Animation), and a lone blinking eye.</summary>
@@ -313,13 +315,14 @@ public static partial class Scene
 	{
 		var water = At(Obj("Water", lv, true, "Water"), x, y);
 		Col<BoxCollider>(water, true, 4f, 1f);
-		var f = At(Obj("Fountain", lv), x + 3.5f, y).AddComponent<FountainCtrl>();
+		var f = Obj("Fountain", lv).AddComponent<FountainCtrl>();
 		f.StartTime = 2f;
 		f.FinishTime = 2f;
 		f.Col = Obj("Col", f.gameObject, true, "Fountain");
 		Col<BoxCollider>(f.Col, true, 0.8f, 4f);
 		f.Ps1 = Particles("Ps1", f.gameObject);
 		f.Ps2 = Particles("Ps2", f.gameObject);
+		At(f.gameObject, x + 3.5f, y);
 		MakeEnemy5Appear(lv, x, y + 2.2f);
 		return water;
 	}
