@@ -361,6 +361,23 @@ public static partial class Scene
 		return hint;
 	}
 
+	/// <summary>A power pickup and a crash-skill pickup (tag prop) on the first hop, and a swaying
+	/// leaf: what a revive puts back.</summary>
+	static void MakePickups(GameObject lv)
+	{
+		var recover = At(Sprite("Prop_Recover", lv), -2.7f, -1.3f);
+		recover.tag = "prop";
+		Col<BoxCollider>(recover, true, 0.6f, 1.2f);
+		recover.AddComponent<Prop_Recover>();
+		var skill = At(Sprite("Prop_Skill", lv), -0.9f, -2f);
+		skill.tag = "prop";
+		Col<BoxCollider>(skill, true, 0.6f, 0.6f);
+		skill.AddComponent<Prop_Skill>().style = Prop_Skill.SkillStye.crash;
+		var leaf = At(Sprite("Leaf", lv), 4.5f, -2f);
+		leaf.AddComponent<Animation>();
+		leaf.AddComponent<Leaf>();
+	}
+
 	/// <summary>Walls (touch_turn) at the level's sides, for the kinds that roam.</summary>
 	static void Walls(GameObject lv)
 	{
@@ -375,7 +392,7 @@ public static partial class Scene
 		Fill("StageS0_Lv4", lv => { MakeEnemy1(lv, -0.5f, -1.6f); MakeEnemy3(lv, 2.2f, -2f); MakeBubbles(lv, 4.5f, -2.2f); });
 		Fill("StageS0_Lv5", lv => { MakeEnemy2Appear(lv, -1, 0); MakeWater(lv, 2, -2.2f); });
 		Fill("StageS0_Lv6", lv => { MakeEnemy6(lv, 0, -2f); MakeEnemy10(lv, -6, -2.2f); MakeEggs(lv, 2, -2.1f); });
-		Fill("StageS0_Lv7", lv => { MakeEnemy8(lv, 2, -1.2f); MakeEnemy11(lv, -1.5f, -2f); });
+		Fill("StageS0_Lv7", lv => { MakeEnemy8(lv, 2, -1.2f); MakeEnemy11(lv, -1.5f, -2f); MakePickups(lv); });
 		Fill("StageS0_Lv8", lv =>
 		{
 			// The rival's arena: its ceiling pushes down instead of killing, the key sits out of the way.
@@ -407,7 +424,7 @@ public static partial class Show
 	{
 		var kinds = new[] { typeof(Enemy1), typeof(Enemy2), typeof(Enemy2_Appear), typeof(Enemy3), typeof(Enemy5), typeof(Enemy5_Appear),
 			typeof(Enemy6), typeof(Enemy8), typeof(Enemy9), typeof(Enemy9_Appear), typeof(Enemy10), typeof(Enemy11), typeof(Enemy12),
-			typeof(Enemy13), typeof(Enemy_Egg), typeof(Enemy_Eye), typeof(Star_Fall), typeof(Move), typeof(Rotation) };
+			typeof(Enemy13), typeof(Enemy_Egg), typeof(Enemy_Eye), typeof(Star_Fall), typeof(Move), typeof(Rotation), typeof(Prop_Recover), typeof(Prop_Skill) };
 		var shown = kinds.SelectMany(t => Resources.FindObjectsOfTypeAll(t).Cast<Component>())
 			.Where(c => c.gameObject.activeInHierarchy)
 			.Select(c =>
@@ -422,6 +439,7 @@ public static partial class Show
 	static string State(Component c)
 	{
 		if (c is Enemy1) return ((Enemy1)c).Enemy.GetComponent<CapsuleCollider>().radius > 0.3f ? " puffed" : "";
+		if (c is Prop_Recover || c is Prop_Skill) return c.collider.enabled ? "" : " taken";
 		if (c is Enemy6) return c.animation.isPlaying ? " biting" : "";
 		if (c is Enemy10) return ((Enemy10)c).pincers.IsPlaying("Enemy10") ? " pincers" : "";
 		if (c is Enemy11) return ((Enemy11)c).AttackRange.collider.enabled ? " striking" : "";

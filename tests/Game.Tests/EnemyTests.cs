@@ -5,27 +5,67 @@ using Xunit;
 /// <summary>Job 10: enemies and level objects in the placeholder levels, and how they act on the player.</summary>
 public class EnemyTests
 {
-	static GameRun Level(int lv)
+	/// <summary>Starts a level of StageS0 (or Stage1, whose Lv1 cut scene is clicked through), with
+	/// what the level tip should take first (e.g. "tap shield").</summary>
+	static GameRun Level(int lv, bool stage1 = false, params string[] tip)
 	{
 		var save = GameRun.NewSave();
 		new GameRun(save).Dispose();
-		var run = new GameRun(save, ("First", 1), ("Challenge_LV-1", 9), ("firstDead", 1));
-		run.Do("click", "wait 2", "tap Stage-1", "wait 2", "tap Lv" + lv, "wait 1", "tap Bt_Start", "wait 2.5");
+		var run = new GameRun(save, ("First", 1), ("Challenge_LV-1", 9), ("firstDead", 1), ("Shield", "1"), ("Clover", "20"));
+		run.Do("click", "wait 2");
+		run.Do(stage1 ? new[] { "tap ArrowR", "wait 1", "tap Stage0", "wait 2" } : new[] { "tap Stage-1", "wait 2" });
+		run.Do("tap Lv" + lv, "wait 1");
+		run.Do(tip);
+		run.Do("tap Bt_Start", "wait 2.5");
+		if (stage1) run.Do("click", "wait 1", "click", "wait 1", "click", "wait 1", "click", "wait 2");
 		return run;
 	}
 
 	[Fact]
-	public void TheBiterBitesOnItsClipAndItsMouthKills_TheCrabWalksAndSnaps()
+	public void TouchDieKillsOnceTheShieldIsSpent_TheSeaweedChasesOnlyInTheWeb_ReviveResetsTheLevel()
 	{
-		using (var run = Level(6))
+		// The biter bites on its clip: its mouth takes the shield (the seed turns back), then the crab's pincers kill.
+		using (var run = Level(6, false, "tap shield"))
 		{
 			var shown = run.Do("key J", "wait 1.1", "show");
 			Assert.Contains("Enemy6 (0.0, -2.0) biting", shown);
 			Assert.Contains("pincers", shown);
-			Assert.Contains("alive yes", shown);
 			shown = run.Do("key J", "wait 1", "show");
+			Assert.Contains("alive yes  player x -2.8 facing -1", shown);
+			shown = run.Do("wait 1", "show");
 			Assert.Contains("alive no", shown);
 			Assert.Contains("C_die(Clone)", shown);
+			Assert.Equal(0, run.Errors);
+		}
+		// The seaweed 2.9 away waits until the web holds the seed, then chases it and kills; a revive
+		// puts it and the pickups back; the snake strikes a seed in its range.
+		using (var run = Level(7))
+		{
+			var shown = run.Do("key J", "wait 0.9", "show");
+			Assert.Contains("alive yes  player x -0.9", shown);
+			Assert.Contains("Enemy8 (2.0, -1.2), Enemy11 (-1.5, -2.0), Prop_Recover (-2.7, -1.3) taken, Prop_Skill (-0.9, -2.0) taken", shown);
+			shown = run.Do("key J", "wait 0.5", "show");
+			Assert.Contains("alive yes", shown);
+			Assert.DoesNotContain("Enemy8 (2.0, -1.2)", shown);
+			Assert.Contains("alive no", run.Do("wait 1.5", "show"));
+			shown = run.Do("tap C_die(Clone)/Bt_relive", "wait 1", "show");
+			Assert.Contains("Enemy8 (2.0, -1.2)", shown);
+			Assert.DoesNotContain(") taken", shown);
+			shown = run.Do("key J", "wait 0.5", "show");
+			Assert.Contains("alive yes", shown);
+			Assert.Contains("Enemy11 (-1.5, -2.0) striking", shown);
+			Assert.Contains("alive no", run.Do("wait 0.2", "show"));
+			Assert.Equal(0, run.Errors);
+		}
+		// The resting flyer explodes on the seed and kills; a revive brings it back.
+		using (var run = Level(1, true))
+		{
+			var shown = run.Do("key J", "wait 1", "show");
+			Assert.Contains("Enemy12 (-1.0, -0.6) exploded", shown);
+			Assert.Contains("alive no", shown);
+			shown = run.Do("tap C_die(Clone)/Bt_relive", "wait 1", "show");
+			Assert.Contains("Enemy12 (-1.0, -0.5)", shown);
+			Assert.DoesNotContain("exploded", shown);
 			Assert.Equal(0, run.Errors);
 		}
 	}
