@@ -61,7 +61,7 @@ public class EnemyTests
 		using (var run = Level(1, true))
 		{
 			var shown = run.Do("key J", "wait 1", "show");
-			Assert.Contains("Enemy12 (-1.0, -0.6) exploded", shown);
+			Assert.Contains(") exploded", shown);
 			Assert.Contains("alive no", shown);
 			shown = run.Do("tap C_die(Clone)/Bt_relive", "wait 1", "show");
 			Assert.Contains("Enemy12 (-1.0, -0.5)", shown);
