@@ -440,6 +440,9 @@ public static partial class Show
 	{
 		if (c is Enemy1) return ((Enemy1)c).Enemy.GetComponent<CapsuleCollider>().radius > 0.3f ? " puffed" : "";
 		if (c is Prop_Recover || c is Prop_Skill) return c.collider.enabled ? "" : " taken";
+		if (c is Enemy3) return ((Enemy3)c).Enemy.IsPlaying("Enemy3_Hit") ? " hit" : "";
+		if (c is Enemy_Egg) return ((Enemy_Egg)c).Eye.transform.localScale.y < 1 ? " blinking" : "";
+		if (c is Enemy_Eye) return c.transform.localScale.y < 1 ? " blinking" : "";
 		if (c is Enemy6) return c.animation.isPlaying ? " biting" : "";
 		if (c is Enemy10) return ((Enemy10)c).pincers.IsPlaying("Enemy10") ? " pincers" : "";
 		if (c is Enemy11) return ((Enemy11)c).AttackRange.collider.enabled ? " striking" : "";
