@@ -9,6 +9,8 @@ using UnityEngine;
 
 public static partial class Scene
 {
+	/// <summary>Places a part in its level; called once its children are built, as a child keeps
+	/// its world position (the origin) when parented.</summary>
 	static GameObject At(GameObject go, float x, float y)
 	{
 		go.transform.localPosition = new Vector3(x, y, 0);
@@ -75,14 +77,14 @@ public static partial class Scene
 	/// <summary>A one-eyed blob: its trigger (the object itself) puffs it up, its body kills.</summary>
 	static GameObject MakeEnemy1(GameObject lv, float x, float y)
 	{
-		var go = At(Obj("Enemy1", lv), x, y);
+		var go = Obj("Enemy1", lv);
 		Col<BoxCollider>(go, true, 2f, 2f);
 		var e = go.AddComponent<Enemy1>();
 		e.Enemy = Animated("Enemy", go, "touch_die");
 		Col<CapsuleCollider>(e.Enemy.gameObject, true, 0.52f, 0.52f);
 		e.Eye_white = Sprite("Eye_white", e.Enemy.gameObject);
 		e.Eye_black = Sprite("Eye_black", e.Eye_white);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>The blob that falls from its spawner (an Animation that plays as it spawns).</summary>
@@ -112,10 +114,10 @@ public static partial class Scene
 	/// <summary>A plant that flinches (clip Enemy3_Hit) when touched, and kills.</summary>
 	static GameObject MakeEnemy3(GameObject lv, float x, float y)
 	{
-		var go = At(Obj("Enemy3", lv, true, "touch_die"), x, y);
+		var go = Obj("Enemy3", lv, true, "touch_die");
 		Col<CapsuleCollider>(go, true, 0.6f, 1f);
 		go.AddComponent<Enemy3>().Enemy = Animated("Enemy", go);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>Spinning rocks (tag Enemy5) rained by their spawner; they splash in water.</summary>
@@ -145,12 +147,12 @@ public static partial class Scene
 	/// <summary>A biter: its range (the object) starts the bite clip, its mouth kills.</summary>
 	static GameObject MakeEnemy6(GameObject lv, float x, float y)
 	{
-		var go = At(Obj("Enemy6", lv), x, y);
+		var go = Obj("Enemy6", lv);
 		Col<BoxCollider>(go, true, 1.6f, 1.6f);
 		Clip(go, "bite", 0.6f, WrapMode.Once, 0.3f, "M_Bit");
 		go.AddComponent<Enemy6>();
 		Col<BoxCollider>(Obj("Mouth", go, true, "touch_die"), true, 1f, 1.6f);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>A seaweed that chases a player caught in the web next to it.</summary>
@@ -201,13 +203,13 @@ public static partial class Scene
 	/// <summary>A crab that walks right and wraps; its walk clip snaps the pincers by an event.</summary>
 	static GameObject MakeEnemy10(GameObject lv, float x, float y)
 	{
-		var go = At(Obj("Enemy10", lv), x, y);
+		var go = Obj("Enemy10", lv);
 		Clip(go, "walk", 1f, WrapMode.Loop, 0.5f, "Anim_Pincers");
 		var e = go.AddComponent<Enemy10>();
 		e.pincers = Animated("Pincers", go, "touch_die");
 		Col<BoxCollider>(e.pincers.gameObject, true, 0.8f, 0.4f);
 		e.Eye = Sprite("Eye", go);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>A snake: its range (the object) starts a strike whose AttackRange kills for 0.2 s.</summary>
@@ -225,7 +227,7 @@ public static partial class Scene
 	/// <summary>A drifting flyer that explodes on the player (and kills) or vanishes on a floor.</summary>
 	static GameObject MakeEnemy12(GameObject lv, float x, float y, bool stay)
 	{
-		var go = At(Obj("Enemy12", lv, true, "touch_die"), x, y);
+		var go = Obj("Enemy12", lv, true, "touch_die");
 		Col<CapsuleCollider>(go, false, 0.5f, 0.5f);
 		Body(go, false);
 		var e = go.AddComponent<Enemy12>();
@@ -237,7 +239,7 @@ public static partial class Scene
 		e.PSdisappear = Effect("PSdisappear");
 		if (GameObject.Find("MusicM") == null)
 			Obj("MusicM").AddComponent<MusicM>().Sounds = Many(2, i => new AudioClip { name = ((MusicM.Sound)i).ToString() });
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>The rival seed: it flies, turns, dashes and stays on its own; the player's crash
@@ -253,7 +255,7 @@ public static partial class Scene
 		fall.Splash_in = SplashPrefab("Splash_in", Splash.animN.Water_in);
 		fall.Splash_out = SplashPrefab("Splash_out", Splash.animN.Water_out);
 
-		var go = At(Sprite("Enemy13", lv), x, y);
+		var go = Sprite("Enemy13", lv);
 		go.tag = "Enemy13";
 		Col<CapsuleCollider>(go, false, 0.52f, 1f);
 		Body(go, false);
@@ -270,7 +272,7 @@ public static partial class Scene
 		e.Splash_out = fall.Splash_out;
 		e.DangerCollider = Obj("DangerCollider", go, false, "touch_die");
 		Col<CapsuleCollider>(e.DangerCollider, true, 0.6f, 1f);
-		return go;
+		return At(go, x, y);
 	}
 
 	/// <summary>The eyed egg that blinks and shakes (Animation), and a lone blinking eye.</summary>
@@ -313,13 +315,14 @@ public static partial class Scene
 	{
 		var water = At(Obj("Water", lv, true, "Water"), x, y);
 		Col<BoxCollider>(water, true, 4f, 1f);
-		var f = At(Obj("Fountain", lv), x + 3.5f, y).AddComponent<FountainCtrl>();
+		var f = Obj("Fountain", lv).AddComponent<FountainCtrl>();
 		f.StartTime = 2f;
 		f.FinishTime = 2f;
 		f.Col = Obj("Col", f.gameObject, true, "Fountain");
 		Col<BoxCollider>(f.Col, true, 0.8f, 4f);
 		f.Ps1 = Particles("Ps1", f.gameObject);
 		f.Ps2 = Particles("Ps2", f.gameObject);
+		At(f.gameObject, x + 3.5f, y);
 		MakeEnemy5Appear(lv, x, y + 2.2f);
 		return water;
 	}
@@ -358,6 +361,23 @@ public static partial class Scene
 		return hint;
 	}
 
+	/// <summary>A power pickup and a crash-skill pickup (tag prop) on the first hop, and a swaying
+	/// leaf: what a revive puts back.</summary>
+	static void MakePickups(GameObject lv)
+	{
+		var recover = At(Sprite("Prop_Recover", lv), -2.7f, -1.3f);
+		recover.tag = "prop";
+		Col<BoxCollider>(recover, true, 0.6f, 1.2f);
+		recover.AddComponent<Prop_Recover>();
+		var skill = At(Sprite("Prop_Skill", lv), -0.9f, -2f);
+		skill.tag = "prop";
+		Col<BoxCollider>(skill, true, 0.6f, 0.6f);
+		skill.AddComponent<Prop_Skill>().style = Prop_Skill.SkillStye.crash;
+		var leaf = At(Sprite("Leaf", lv), 4.5f, -2f);
+		leaf.AddComponent<Animation>();
+		leaf.AddComponent<Leaf>();
+	}
+
 	/// <summary>Walls (touch_turn) at the level's sides, for the kinds that roam.</summary>
 	static void Walls(GameObject lv)
 	{
@@ -372,7 +392,7 @@ public static partial class Scene
 		Fill("StageS0_Lv4", lv => { MakeEnemy1(lv, -0.5f, -1.6f); MakeEnemy3(lv, 2.2f, -2f); MakeBubbles(lv, 4.5f, -2.2f); });
 		Fill("StageS0_Lv5", lv => { MakeEnemy2Appear(lv, -1, 0); MakeWater(lv, 2, -2.2f); });
 		Fill("StageS0_Lv6", lv => { MakeEnemy6(lv, 0, -2f); MakeEnemy10(lv, -6, -2.2f); MakeEggs(lv, 2, -2.1f); });
-		Fill("StageS0_Lv7", lv => { MakeEnemy8(lv, 2, -1.2f); MakeEnemy11(lv, -1.5f, -2f); });
+		Fill("StageS0_Lv7", lv => { MakeEnemy8(lv, 2, -1.2f); MakeEnemy11(lv, -1.5f, -2f); MakePickups(lv); });
 		Fill("StageS0_Lv8", lv =>
 		{
 			// The rival's arena: its ceiling pushes down instead of killing, the key sits out of the way.
@@ -404,7 +424,7 @@ public static partial class Show
 	{
 		var kinds = new[] { typeof(Enemy1), typeof(Enemy2), typeof(Enemy2_Appear), typeof(Enemy3), typeof(Enemy5), typeof(Enemy5_Appear),
 			typeof(Enemy6), typeof(Enemy8), typeof(Enemy9), typeof(Enemy9_Appear), typeof(Enemy10), typeof(Enemy11), typeof(Enemy12),
-			typeof(Enemy13), typeof(Enemy_Egg), typeof(Enemy_Eye), typeof(Star_Fall), typeof(Move), typeof(Rotation) };
+			typeof(Enemy13), typeof(Enemy_Egg), typeof(Enemy_Eye), typeof(Star_Fall), typeof(Move), typeof(Rotation), typeof(Prop_Recover), typeof(Prop_Skill) };
 		var shown = kinds.SelectMany(t => Resources.FindObjectsOfTypeAll(t).Cast<Component>())
 			.Where(c => c.gameObject.activeInHierarchy)
 			.Select(c =>
@@ -419,6 +439,10 @@ public static partial class Show
 	static string State(Component c)
 	{
 		if (c is Enemy1) return ((Enemy1)c).Enemy.GetComponent<CapsuleCollider>().radius > 0.3f ? " puffed" : "";
+		if (c is Prop_Recover || c is Prop_Skill) return c.collider.enabled ? "" : " taken";
+		if (c is Enemy3) return ((Enemy3)c).Enemy.IsPlaying("Enemy3_Hit") ? " hit" : "";
+		if (c is Enemy_Egg) return ((Enemy_Egg)c).Eye.transform.localScale.y < 1 ? " blinking" : "";
+		if (c is Enemy_Eye) return c.transform.localScale.y < 1 ? " blinking" : "";
 		if (c is Enemy6) return c.animation.isPlaying ? " biting" : "";
 		if (c is Enemy10) return ((Enemy10)c).pincers.IsPlaying("Enemy10") ? " pincers" : "";
 		if (c is Enemy11) return ((Enemy11)c).AttackRange.collider.enabled ? " striking" : "";
