@@ -11,7 +11,8 @@ public static partial class Scene
 	{
 		// Plot: pages Plot1..Plot4 are blank clips of its Animation.
 		var plot = root(SceneCtrl.SceneName.Plot);
-		plot.AddComponent<Animation>();
+		var pages = plot.AddComponent<Animation>();
+		for (int i = 1; i <= 4; i++) pages.AddClip(new AnimationClip(), "Plot" + i);
 		plot.AddComponent<PlotCtrl>();
 		Button("Next", plot, plot, "NextClick");
 		Button("Skip", plot, plot, "pass");

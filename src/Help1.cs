@@ -125,7 +125,7 @@ public class Help1 : MonoBehaviour
 		}
 	}
     /// <summary>
-    /// Player is null until the trigger sets it, so these keys throw before the player enters.
+    /// Player is wired in the scene and set again by the trigger; I freezes it, O resumes it.
     /// </summary>
     void Update()
     {

@@ -43,6 +43,10 @@ public class LevelTests
 			shown = run.Do("tap Bt_Next", "wait 2", "show");
 			Assert.Contains("level -21", shown);
 			Assert.Contains("play: stars taken 0  key waiting", shown);
+			run.Do(Hops);
+			shown = run.Do("wait 5", "tap Bt_Back", "wait 2", "show");
+			Assert.Contains("chooser: levels of stage -1, page 1/1", shown);
+			Assert.Contains("level 0", shown);
 			Assert.Equal(0, run.Errors);
 		}
 	}
