@@ -52,8 +52,9 @@ public class PromptCtrl : MonoBehaviour {
     /// 选关界面返回到挑战界面
     /// </summary>
     private void MoveToChallenge() {
-        // Resets the challenge level before switching; MoveEnd runs as the callback after the
-        // change.
+        // Closes the popup first (its OnDisable restores the time scale the change waits on), resets
+        // the challenge level before switching; MoveEnd runs as the callback after the change.
+        gameObject.SetActive(false);
         ChallengeCtrl.ChallengeLv = 0;
         SceneCtrl.Instance.ChangeTo(SceneCtrl.SceneName.Main_Challenge, () => {
             SceneCtrl.Instance.gameObjs[3].GetComponent<ChallengeCtrl>().MoveEnd();

@@ -118,4 +118,22 @@ public class LevelTests
 			Assert.Equal(0, run.Errors);
 		}
 	}
+
+	[Fact]
+	public void ClearingAStagesLastLevelPromptsAndTheChallengeButtonReturnsToTheList()
+	{
+		var save = GameRun.NewSave();
+		new GameRun(save).Dispose();
+		using (var run = new GameRun(save, ("First", 1), ("Challenge_LV0", 24), ("1.4StageUnLock0", 0)))
+		{
+			run.Do("click", "wait 2", "tap ArrowR", "wait 1", "tap Stage0", "wait 2", "tap PageR", "wait 1", "tap Lv24", "wait 1");
+			run.Do(Start);
+			run.Do(Hops);
+			Assert.Contains("screens: Main_Challenge, Success, Prompt", run.Do("wait 5", "show"));
+			var shown = run.Do("tap Prompt/Bt_Challenge", "wait 3", "show");
+			Assert.Contains("screens: Main_Challenge\n", shown.Replace("\r", ""));
+			Assert.Contains("time scale 1", shown);
+			Assert.Equal(0, run.Errors);
+		}
+	}
 }
