@@ -1,16 +1,13 @@
-using System;
 using System.Linq;
 using Xunit;
 
 /// <summary>Jobs 18-20: daily sign-in, gift packs and redeem codes, achievements and the share reward.</summary>
 public class SystemTests
 {
-	/// <summary>Opens Home as ButtonCtrl.HomeOnClick does.</summary>
+	/// <summary>From the title (with "First" saved) to the stage map, then Home by its button.</summary>
 	static void GoHome(GameRun run)
 	{
-		var scenes = run.Get("SceneCtrl", "Instance");
-		scenes.GetType().GetMethod("ChangeTo").Invoke(scenes, new object[] { Enum.Parse(run.Type("SceneName"), "Home"), null, false });
-		run.Do("wait 2");
+		run.Do("click", "wait 2", "tap StageM/Bt_Home", "wait 2");
 	}
 
 	static string Line(string shown, string head)
@@ -53,7 +50,7 @@ public class SystemTests
 			run.Do("key M", "wait 1", "tap Btn_OK");
 			Assert.Contains("refuses", run.Do("tap Btn_OK"));
 		}
-		using (var run = new GameRun(save))
+		using (var run = new GameRun(save, ("First", 1)))
 		{
 			GoHome(run);
 			Assert.Contains("OK hidden", run.Do("tap Bt_Sign", "wait 1", "show"));
@@ -76,7 +73,7 @@ public class SystemTests
 	[Fact]
 	public void GiftPacksOpenCloseAndOpenAgain()
 	{
-		using (var run = new GameRun())
+		using (var run = new GameRun(null, ("First", 1), ("Clover", "0")))
 		{
 			var shown = run.Do("key N", "wait 1", "show");
 			Assert.Equal("popups: Gift, Cover", Line(shown, "popups:"));
@@ -85,8 +82,9 @@ public class SystemTests
 			shown = run.Do("key S", "wait 1", "show");
 			Assert.Equal("popups: Gift, Cover", Line(shown, "popups:"));
 			Assert.Contains("gift pack: Super", shown);
+			run.Do("tap Gift_NO", "wait 1");
 			GoHome(run);
-			Assert.Contains("gift pack: Large", run.Do("tap Gift_NO", "wait 1", "tap Bt_LargeGift", "wait 1", "show"));
+			Assert.Contains("gift pack: Large", run.Do("tap Bt_LargeGift", "wait 1", "show"));
 			Assert.Equal(0, run.Errors);
 		}
 	}
@@ -94,7 +92,7 @@ public class SystemTests
 	[Fact]
 	public void ARedeemCodeIsGrantedOnceAndAWrongOneRefused()
 	{
-		using (var run = new GameRun())
+		using (var run = new GameRun(null, ("First", 1), ("Clover", "0")))
 		{
 			GoHome(run);
 			Assert.Contains("promptText=兑换码错误！", run.Do("tap Bt_GiftPackage", "type CodeInput WONTX1", "tap Bt_Confirm", "show"));
