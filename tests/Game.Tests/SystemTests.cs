@@ -117,7 +117,9 @@ public class SystemTests
 			run.Do("click", "wait 2", "tap Skip", "wait 2");
 			run.Do(Enumerable.Repeat("key J", 10).ToArray());
 			Assert.Contains("achievement prompt:", run.Do("show"));
-			Assert.Contains(" 0:0 10/10 ", run.Do("show"));
+			var rows = Line(run.Do("show"), "achievements");
+			Assert.Contains(" 0:0 10/10 ", rows);
+			Assert.EndsWith("ready 1", rows.TrimEnd());
 			Assert.Equal(0, run.Errors);
 		}
 		using (var run = new GameRun(save, ("First", 1), ("Challenge_LV-1", 9)))
