@@ -300,30 +300,32 @@ public static partial class Scene
 		Col<BoxCollider>(bubble, true, 1.2f, 0.8f);
 		bubble.AddComponent<Animation>();
 		bubble.AddComponent<Bubble>();
-		Col<BoxCollider>(At(Obj("Pad", lv, true, "up"), x + 1.5f, y), false, 1.5f, 0.3f);
-		Col<BoxCollider>(At(Obj("Ceiling", lv, true, "down"), x + 1.5f, y + 2.4f), false, 1.5f, 0.3f);
-		var loose = At(Sprite("BubbleCollision", lv), x + 1.5f, y + 1.2f);
+		Col<BoxCollider>(At(Obj("Pad", lv, true, "up"), x + 5.5f, y), false, 1.5f, 0.3f);
+		Col<BoxCollider>(At(Obj("Ceiling", lv, true, "down"), x + 5.5f, y + 1.4f), false, 1.5f, 0.3f);
+		var loose = At(Sprite("BubbleCollision", lv), x + 5.5f, y + 1.2f);
 		Col<CapsuleCollider>(loose, false, 0.5f, 0.5f);
 		Body(loose, true);
 		loose.AddComponent<BubbleCollision>();
 		return bubble;
 	}
 
-	/// <summary>Water with a fountain (its column lifts, tag Fountain) and a falling-rock spawner
-	/// whose rocks splash.</summary>
+	/// <summary>Water (the player splashes in and out) with a fountain (its column lifts, tag
+	/// Fountain) and a falling-rock spawner whose rocks splash.</summary>
 	static GameObject MakeWater(GameObject lv, float x, float y)
 	{
 		var water = At(Obj("Water", lv, true, "Water"), x, y);
 		Col<BoxCollider>(water, true, 4f, 1f);
+		playerCtrl.Splash_in = SplashPrefab("Splash_in", Splash.animN.Water_in);
+		playerCtrl.Splash_out = SplashPrefab("Splash_out", Splash.animN.Water_out);
 		var f = Obj("Fountain", lv).AddComponent<FountainCtrl>();
 		f.StartTime = 2f;
-		f.FinishTime = 2f;
+		f.FinishTime = 1f;
 		f.Col = Obj("Col", f.gameObject, true, "Fountain");
 		Col<BoxCollider>(f.Col, true, 0.8f, 4f);
 		f.Ps1 = Particles("Ps1", f.gameObject);
 		f.Ps2 = Particles("Ps2", f.gameObject);
-		At(f.gameObject, x + 3.5f, y);
-		MakeEnemy5Appear(lv, x, y + 2.2f);
+		At(f.gameObject, x - 1, y);
+		MakeEnemy5Appear(lv, x + 1, y + 2.2f);
 		return water;
 	}
 
@@ -389,8 +391,15 @@ public static partial class Scene
 	static partial void BuildEnemies()
 	{
 		Fill("StageS0_Lv1", lv => MakeDecor(lv));
-		Fill("StageS0_Lv4", lv => { MakeEnemy1(lv, -0.5f, -1.6f); MakeEnemy3(lv, 2.2f, -2f); MakeBubbles(lv, 4.5f, -2.2f); });
-		Fill("StageS0_Lv5", lv => { MakeEnemy2Appear(lv, -1, 0); MakeWater(lv, 2, -2.2f); });
+		Fill("StageS0_Lv4", lv =>
+		{
+			// The blob hangs over the first hop; the bubble's push up meets a ceiling that pushes down.
+			lv.transform.Find("Thorns").tag = "down";
+			MakeEnemy1(lv, -2f, 0.25f);
+			MakeBubbles(lv, -0.9f, -2.3f);
+			MakeEnemy3(lv, 2f, -2.1f);
+		});
+		Fill("StageS0_Lv5", lv => { MakeEnemy2Appear(lv, -5.5f, 0); MakeWater(lv, 1, -2.2f); });
 		Fill("StageS0_Lv6", lv => { MakeEnemy6(lv, 0, -2f); MakeEnemy10(lv, -6, -2.2f); MakeEggs(lv, 2, -2.1f); });
 		Fill("StageS0_Lv7", lv => { MakeEnemy8(lv, 2, -1.2f); MakeEnemy11(lv, -1.5f, -2f); MakePickups(lv); });
 		Fill("StageS0_Lv8", lv =>
@@ -424,7 +433,8 @@ public static partial class Show
 	{
 		var kinds = new[] { typeof(Enemy1), typeof(Enemy2), typeof(Enemy2_Appear), typeof(Enemy3), typeof(Enemy5), typeof(Enemy5_Appear),
 			typeof(Enemy6), typeof(Enemy8), typeof(Enemy9), typeof(Enemy9_Appear), typeof(Enemy10), typeof(Enemy11), typeof(Enemy12),
-			typeof(Enemy13), typeof(Enemy_Egg), typeof(Enemy_Eye), typeof(Star_Fall), typeof(Move), typeof(Rotation), typeof(Prop_Recover), typeof(Prop_Skill) };
+			typeof(Enemy13), typeof(Enemy_Egg), typeof(Enemy_Eye), typeof(Star_Fall), typeof(Move), typeof(Rotation), typeof(Prop_Recover),
+			typeof(Prop_Skill), typeof(Bubble), typeof(BubbleCollision), typeof(FountainCtrl), typeof(Leaf), typeof(Lv_teach) };
 		var shown = kinds.SelectMany(t => Resources.FindObjectsOfTypeAll(t).Cast<Component>())
 			.Where(c => c.gameObject.activeInHierarchy)
 			.Select(c =>
@@ -440,6 +450,10 @@ public static partial class Show
 	{
 		if (c is Enemy1) return ((Enemy1)c).Enemy.GetComponent<CapsuleCollider>().radius > 0.3f ? " puffed" : "";
 		if (c is Prop_Recover || c is Prop_Skill) return c.collider.enabled ? "" : " taken";
+		if (c is Bubble || c is Leaf) return c.animation.isPlaying ? (c is Bubble ? " popping" : " swaying") : "";
+		if (c is BubbleCollision) return c.rigidbody.velocity.y > 0 ? " rising" : " falling";
+		if (c is FountainCtrl) return ((FountainCtrl)c).Col.collider.enabled ? " spraying" + (PlayerCtrl.bo_fountain ? ", lifting the player" : "") : "";
+		if (c is Lv_teach) return " alpha " + c.renderer.material.color.a.ToString("0.0");
 		if (c is Enemy3) return ((Enemy3)c).Enemy.IsPlaying("Enemy3_Hit") ? " hit" : "";
 		if (c is Enemy_Egg) return ((Enemy_Egg)c).Eye.transform.localScale.y < 1 ? " blinking" : "";
 		if (c is Enemy_Eye) return c.transform.localScale.y < 1 ? " blinking" : "";
