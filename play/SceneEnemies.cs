@@ -340,8 +340,8 @@ public static partial class Scene
 		m.TargetPositon = new Vector3(x + 3, y, 0);
 		m.speed = m.speed_back = 1f;
 		m.staytime = m.staytime_back = 1f;
-		var center = At(Obj("Center", lv), x + 1.5f, y + 1.2f);
-		var ball = At(Sprite("Rotation", lv), x + 2.5f, y + 1.2f);
+		var center = At(Obj("Center", lv), x + 1.5f, y + 2.4f);
+		var ball = At(Sprite("Rotation", lv), x + 2.5f, y + 2.4f);
 		ball.tag = "touch_die";
 		Col<CapsuleCollider>(ball, true, 0.4f, 0.4f);
 		var r = ball.AddComponent<Rotation>();
