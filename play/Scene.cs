@@ -25,7 +25,7 @@ public static partial class Scene
 	static GameObject Obj(string name, GameObject parent = null, bool active = true, string tag = null)
 	{
 		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
+		if (parent != null) go.transform.SetParent(parent.transform, false);
 		if (tag != null) go.tag = tag;
 		if (!active) go.SetActive(false);
 		return go;
@@ -126,6 +126,7 @@ public static partial class Scene
 
 		// Managers
 		buttonM = Obj("ButtonM");
+		buttonM.transform.position = new Vector3(0, 0, -1.5f); // its share buttons sit off the play plane too
 		buttons = buttonM.AddComponent<ButtonCtrl>();
 		fly.sendMessageTarget = skill.sendMessageTarget = pause.sendMessageTarget = buttonM;
 		date = Obj("DateCtrl").AddComponent<DateCtrl>();

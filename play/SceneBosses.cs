@@ -2,6 +2,7 @@
 // boss buttons on the level list, the BossReward panel and the hard-mode marks. Art is blank.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scene
@@ -191,5 +192,18 @@ public static partial class Show
 			Console.WriteLine(string.Format("boss S{0}: record {1}  hard record {2}  total {3}  hard total {4}  record goals {5}  total goals {6}  hard unlocked {7}",
 				i, DateCtrl.Record[i], DateCtrl.HRecord[i], DateCtrl.ScoreAll[i], DateCtrl.HScoreAll[i], DateCtrl.BossReward[i], DateCtrl.ScoreReward[i],
 				PlayerPrefs.GetInt("UnLock_Hard" + i) == 1 ? "yes" : "no"));
+		var spider = SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Spider].GetComponent<SpiderCtrl>();
+		if (!spider.gameObject.activeSelf) return;
+		// The arena: the player, the held prop skill, the pickups' kinds, the boss's state, the small spiders and the stab's foot.
+		var p = spider.Player.transform.position;
+		var boss = (Boss_Stage2)UnityEngine.Object.FindObjectOfType(typeof(Boss_Stage2));
+		var atr = boss == null ? null : boss.GetComponent<Animator>();
+		var state = atr == null ? null : atr.runtimeAnimatorController.states.Find(st => atr.GetCurrentAnimatorStateInfo(0).IsName(st.name));
+		var small = Resources.FindObjectsOfTypeAll(typeof(Enemy7)).Cast<Enemy7>().Where(e => e.gameObject.activeInHierarchy)
+			.Select(e => string.Format("({0:0.0}, {1:0.0})", e.transform.position.x, e.transform.position.y));
+		var foot = boss == null || !boss.Stab.activeInHierarchy ? "up" : string.Format("({0:0.0}, {1:0.0})", boss.Stab.GetComponent<Skill_stab>().Foot.transform.position.x, boss.Stab.GetComponent<Skill_stab>().Foot.transform.position.y);
+		Console.WriteLine(string.Format("spider: player ({0:0.0}, {1:0.0}) facing {2} alive {3} caught {4}  prop skill {5}  pickups {6}  boss {7}  small spiders {8}  stab {9}",
+			p.x, p.y, PlayerCtrl.P_direction, PlayerCtrl.bo_alive ? "yes" : "no", PlayerCtrl.bo_becatch ? "yes" : "no", Prop_Skill.skill,
+			string.Join(" ", spider.Prop.Select(o => o.GetComponent<Prop_Skill>().style)), state == null ? "-" : state.name, string.Join(" ", small), foot));
 	}
 }
