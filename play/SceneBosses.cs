@@ -192,6 +192,12 @@ public static partial class Show
 			Console.WriteLine(string.Format("boss S{0}: record {1}  hard record {2}  total {3}  hard total {4}  record goals {5}  total goals {6}  hard unlocked {7}",
 				i, DateCtrl.Record[i], DateCtrl.HRecord[i], DateCtrl.ScoreAll[i], DateCtrl.HScoreAll[i], DateCtrl.BossReward[i], DateCtrl.ScoreReward[i],
 				PlayerPrefs.GetInt("UnLock_Hard" + i) == 1 ? "yes" : "no"));
+		Func<Type, string> at = t => string.Join(" ", Resources.FindObjectsOfTypeAll(t).Cast<Component>().Where(c => c.gameObject.activeInHierarchy)
+			.Select(c => string.Format("({0:0.0}, {1:0.0})", c.transform.position.x, c.transform.position.y)));
+		var thistle = SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Thistle].GetComponent<ThistleCtrl>();
+		if (thistle.gameObject.activeSelf)
+			Console.WriteLine(string.Format("thistle: player ({0:0.0}, {1:0.0}) facing {2} alive {3}  pickup {4}  thistles {5}", thistle.Player.transform.position.x, thistle.Player.transform.position.y,
+				PlayerCtrl.P_direction, PlayerCtrl.bo_alive ? "yes" : "no", at(typeof(Score)), at(typeof(Thistle_All))));
 		var spider = SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Spider].GetComponent<SpiderCtrl>();
 		if (!spider.gameObject.activeSelf) return;
 		// The arena: the player, the held prop skill, the pickups' kinds, the boss's state, the small spiders and the stab's foot.
@@ -199,11 +205,10 @@ public static partial class Show
 		var boss = (Boss_Stage2)UnityEngine.Object.FindObjectOfType(typeof(Boss_Stage2));
 		var atr = boss == null ? null : boss.GetComponent<Animator>();
 		var state = atr == null ? null : atr.runtimeAnimatorController.states.Find(st => atr.GetCurrentAnimatorStateInfo(0).IsName(st.name));
-		var small = Resources.FindObjectsOfTypeAll(typeof(Enemy7)).Cast<Enemy7>().Where(e => e.gameObject.activeInHierarchy)
-			.Select(e => string.Format("({0:0.0}, {1:0.0})", e.transform.position.x, e.transform.position.y));
+		var small = at(typeof(Enemy7));
 		var foot = boss == null || !boss.Stab.activeInHierarchy ? "up" : string.Format("({0:0.0}, {1:0.0})", boss.Stab.GetComponent<Skill_stab>().Foot.transform.position.x, boss.Stab.GetComponent<Skill_stab>().Foot.transform.position.y);
 		Console.WriteLine(string.Format("spider: player ({0:0.0}, {1:0.0}) facing {2} alive {3} caught {4}  prop skill {5}  pickups {6}  boss {7}  small spiders {8}  stab {9}",
 			p.x, p.y, PlayerCtrl.P_direction, PlayerCtrl.bo_alive ? "yes" : "no", PlayerCtrl.bo_becatch ? "yes" : "no", Prop_Skill.skill,
-			string.Join(" ", spider.Prop.Select(o => o.GetComponent<Prop_Skill>().style)), state == null ? "-" : state.name, string.Join(" ", small), foot));
+			string.Join(" ", spider.Prop.Select(o => o.GetComponent<Prop_Skill>().style)), state == null ? "-" : state.name, small, foot));
 	}
 }
