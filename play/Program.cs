@@ -1,8 +1,7 @@
 // The host: does Unity's part for the game in src/. It builds the scene in code (Scene.cs), runs the
 // frame loop at a fixed 1/60 s of game time, and reads one command a line from standard input or
-// from a file named as the argument. Settings: --save DIR (the save folder; default ./save), --seed N
-// (Random starts from N, as in the tests, so a command file replays the same). The time web service
-// is reached through the standard http_proxy setting (see README).
+// from a file named as the argument. Settings: --save DIR (the save folder; default ./save). The
+// time web service is reached through the standard http_proxy setting (see README).
 using System;
 using System.IO;
 using UnityEngine;
@@ -15,7 +14,6 @@ public static class Program
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--save" && i + 1 < args.Length) save = args[++i];
-			else if (args[i] == "--seed" && i + 1 < args.Length) UnityEngine.Random.seed = int.Parse(args[++i]);
 			else file = args[i];
 		}
 		var host = new Host(save);

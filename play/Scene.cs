@@ -25,7 +25,7 @@ public static partial class Scene
 	static GameObject Obj(string name, GameObject parent = null, bool active = true, string tag = null)
 	{
 		var go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent.transform, false);
+		if (parent != null) go.transform.parent = parent.transform;
 		if (tag != null) go.tag = tag;
 		if (!active) go.SetActive(false);
 		return go;
@@ -104,7 +104,6 @@ public static partial class Scene
 		player.AddComponent<TrailRenderer>();
 		playerCtrl = player.AddComponent<PlayerCtrl>();
 		control = Obj("P_Control", container);
-		control.transform.position = new Vector3(0, 0, -1.5f); // the UI sits off the play plane
 		fly = Button("Fly", control, null, "FlyOnclick");
 		skill = Button("Skill", control, null, "SkillOnClick");
 		pause = Button("Bt_Pause", control, null, "PauseOnClick", false);
@@ -126,7 +125,6 @@ public static partial class Scene
 
 		// Managers
 		buttonM = Obj("ButtonM");
-		buttonM.transform.position = new Vector3(0, 0, -1.5f); // its share buttons sit off the play plane too
 		buttons = buttonM.AddComponent<ButtonCtrl>();
 		fly.sendMessageTarget = skill.sendMessageTarget = pause.sendMessageTarget = buttonM;
 		date = Obj("DateCtrl").AddComponent<DateCtrl>();
@@ -250,6 +248,9 @@ public static partial class Scene
 		BuildServices();
 		BuildEnemies();
 		BuildLevels();
+
+		// The UI under the controls and ButtonM sits off the play plane, as the game's own UI does.
+		control.transform.position = buttonM.transform.position = new Vector3(0, 0, -1.5f);
 	}
 
 	// Each group of screens fills its part in its own Scene*.cs file.
