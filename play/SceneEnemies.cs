@@ -399,7 +399,8 @@ public static partial class Scene
 			MakeBubbles(lv, -0.9f, -2.3f);
 			MakeEnemy3(lv, 2f, -2.1f);
 		});
-		Fill("StageS0_Lv5", lv => { MakeEnemy2Appear(lv, -5.5f, 0); MakeWater(lv, 1, -2.2f); });
+		// The fountain lifts the seed to the ceiling, which pushes it back down instead of killing.
+		Fill("StageS0_Lv5", lv => { lv.transform.Find("Thorns").tag = "down"; MakeEnemy2Appear(lv, -5.5f, 0); MakeWater(lv, 1, -2.2f); });
 		Fill("StageS0_Lv6", lv => { MakeEnemy6(lv, 0, -2f); MakeEnemy10(lv, -6, -2.2f); MakeEggs(lv, 2, -2.1f); });
 		Fill("StageS0_Lv7", lv => { MakeEnemy8(lv, 2, -1.2f); MakeEnemy11(lv, -1.5f, -2f); MakePickups(lv); });
 		Fill("StageS0_Lv8", lv =>

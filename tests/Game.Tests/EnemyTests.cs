@@ -74,21 +74,23 @@ public class EnemyTests
 	public void TheBubblePushesUpAndTheCeilingDown_ThePlantFlinches_TheFountainLifts()
 	{
 		// The blob over the first hop puffs; the bubble pops and throws the seed up, the ceiling
-		// tagged down throws it back (no death), it takes the key, and the plant flinches as the
-		// shield takes its hit.
+		// tagged down throws it back (no death, no turn) onto the key, and on the next hop the
+		// plant flinches as the shield takes its hit.
 		using (var run = Level(4, false, "tap shield"))
 		{
 			Assert.Contains("Enemy1 (-2.0, 0.3) puffed", run.Do("key J", "wait 0.3", "show"));
 			Assert.Contains("Bubble (-0.9, -2.3) popping", run.Do("wait 0.6", "show"));
-			var shown = run.Do("wait 1.1", "show");
+			Assert.Contains("key taken  door open  alive yes  player x 0.4 facing 1", run.Do("wait 0.7", "show"));
+			var shown = run.Do("key J", "wait 0.5", "show");
 			Assert.Contains("Enemy3 (2.0, -2.1) hit", shown);
-			Assert.Contains("key taken  door open  alive yes", shown);
+			Assert.Contains("alive yes", shown);
 			Assert.Equal(0, run.Errors);
 		}
-		// The seed splashes into the water and the spraying fountain lifts it.
+		// The seed splashes into the water and the spraying fountain lifts it to the ceiling tagged down.
 		using (var run = Level(5))
 		{
 			Assert.Contains("Fountain (0.0, -2.2) spraying, lifting the player", run.Do("key J", "wait 1.6", "show"));
+			Assert.Contains("alive yes", run.Do("wait 1", "show"));
 			Assert.Equal(0, run.Errors);
 		}
 	}
