@@ -27,7 +27,7 @@ namespace BelviNia.Tools
 /// <summary>Where the SDK's ads may show.</summary>
 public class AdLocation
 {
-	public enum AdLocState { Open, Close }
+	public enum AdLocState { Open }
 }
 
 /// <summary>The SDK: setup, quit, analytics events, billing, interstitial and banner ads. Reached as

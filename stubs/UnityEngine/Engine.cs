@@ -337,7 +337,7 @@ namespace UnityEngine
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string name)
 		{
-			timers.RemoveAll(t => t.owner == mb && (name == null || t.name == name));
+			timers.RemoveAll(t => t.owner == mb && t.name == name);
 		}
 
 		// ---- destroy ----

@@ -73,7 +73,7 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum WrapMode { Once = 1, Loop = 2 }
 	public class AnimationState
 	{
 		public float normalizedTime;
@@ -145,7 +145,7 @@ namespace UnityEngine
 		public bool IsPlaying(string clipName) { AnimationState s; return isPlaying && states.TryGetValue(clipName, out s) && s == current; }
 	}
 
-	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+	public enum AnimatorUpdateMode { UnscaledTime = 2 }
 	public struct AnimatorStateInfo
 	{
 		internal string state;

@@ -7,13 +7,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
+		None = 0, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
 		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
 	}
 
@@ -24,11 +23,10 @@ namespace UnityEngine
 		public bool useGravity = true, isKinematic;
 		public RigidbodyConstraints constraints;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			switch (mode)
 			{
-				case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
 				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
 				case ForceMode.Impulse: velocity += force / mass; break;
 				case ForceMode.VelocityChange: velocity += force; break;
@@ -110,10 +108,9 @@ namespace UnityEngine
 	public class CapsuleCollider : Collider
 	{
 		public float radius = 0.5f, height = 2f;
-		public int direction = 1;
 		internal override Vector3 Extents
 		{
-			get { var e = Vector3.one * radius; e[direction] = Math.Max(radius, height * 0.5f); return e; }
+			get { var e = Vector3.one * radius; e.y = Math.Max(radius, height * 0.5f); return e; }
 		}
 	}
 

@@ -46,17 +46,13 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
 
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
 		/// <summary>Setting the parent keeps the world pose, as in Unity 4.</summary>
 		public Transform parent
 		{
 			get { return parentT; }
 			set { SetParent(value); }
 		}
-		public void SetParent(Transform p, bool worldPositionStays = true)
+		void SetParent(Transform p)
 		{
 			if (p == parentT) return;
 			Vector3 pos = position, scl = lossyScale; Quaternion rot = rotation;
@@ -64,12 +60,9 @@ namespace UnityEngine
 			if (parentT != null) parentT.children.Remove(this);
 			parentT = p;
 			if (p != null) p.children.Add(this);
-			if (worldPositionStays)
-			{
-				position = pos; rotation = rot;
-				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-				localScale = new Vector3(ps.x == 0 ? scl.x : scl.x / ps.x, ps.y == 0 ? scl.y : scl.y / ps.y, ps.z == 0 ? scl.z : scl.z / ps.z);
-			}
+			position = pos; rotation = rot;
+			Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+			localScale = new Vector3(ps.x == 0 ? scl.x : scl.x / ps.x, ps.y == 0 ? scl.y : scl.y / ps.y, ps.z == 0 ? scl.z : scl.z / ps.z);
 			Engine.ActiveChanged(gameObject, before);
 		}
 		internal void AddChildRaw(Transform c) { c.parentT = this; children.Add(c); }
@@ -95,14 +88,8 @@ namespace UnityEngine
 		{
 			position += space == Space.Self ? rotation * v : v;
 		}
-		public void Translate(float x, float y, float z, Space space = Space.Self) { Translate(new Vector3(x, y, z), space); }
-		public void Rotate(Vector3 euler, Space space = Space.Self)
-		{
-			var q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRot = localRot * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z, Space space = Space.Self) { Rotate(new Vector3(x, y, z), space); }
+		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+		public void Rotate(Vector3 euler) { localRot = localRot * Quaternion.Euler(euler); }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			var q = Quaternion.AngleAxis(angle, axis);
