@@ -1,7 +1,7 @@
 // Stand-in for the maker's ad, billing and analytics SDK (TJSDK, BelviNia.Tools.TJSingleton<T>,
 // AdLocation, TJMain for icon ads, BelviNia.EvviTec.Ads.LockAds). Each call logs one line. The ad
 // location is open and an ad is always ready: a shown ad is logged and called back as shown (nothing
-// plays). Billing answers unpaid: only a test may set TJSDK.TestPaid.
+// plays). Billing always answers unpaid.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -34,10 +34,6 @@ public class AdLocation
 /// TJSDK.Instance or BelviNia.Tools.TJSingleton&lt;TJSDK&gt;.Instance (the same object).</summary>
 public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
 {
-	/// <summary>For tests only: when true, PayAndroid answers paid. The game never sets it; it stays
-	/// false, so every purchase is refused.</summary>
-	public static bool TestPaid = false;
-
 	public void Setup()
 	{
 		Debug.Log("[TJSDK] Setup");
@@ -54,13 +50,11 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
 		Debug.Log("[TJSDK] AnalyzeEvent " + eventId);
 	}
 
-	/// <summary>Billing: logs the order and answers at once through callback, unpaid (false) unless a
-	/// test has set TestPaid.</summary>
+	/// <summary>Billing: logs the order and answers at once through callback, unpaid (false).</summary>
 	public void PayAndroid(string price, string productName, string description, Action<bool> callback)
 	{
-		bool paid = TestPaid;
-		Debug.Log("[TJSDK] PayAndroid " + price + " " + productName + ": " + (paid ? "paid (test)" : "unpaid"));
-		if (callback != null) callback(paid);
+		Debug.Log("[TJSDK] PayAndroid " + price + " " + productName + ": unpaid");
+		if (callback != null) callback(false);
 	}
 
 	public bool IsInsertReady()

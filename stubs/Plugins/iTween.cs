@@ -1,6 +1,6 @@
 // Stand-in for iTween: each tween is an iTween component on the tweened object that moves, scales,
-// rotates, shakes, fades or colours it in Update over its time (or distance / speed), after its
-// delay, in scaled time or (ignoretimescale) unscaled time, with Penner's easing, and calls
+// rotates, shakes, fades or colours it (or runs a number for onupdate) in Update over its time (or
+// distance / speed), after its delay, in scaled time or (ignoretimescale) unscaled time, with Penner's easing, and calls
 // onstart / onupdate / oncomplete on their targets by SendMessage.
 using System;
 using System.Collections;

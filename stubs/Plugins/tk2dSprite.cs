@@ -30,7 +30,7 @@ public class tk2dBaseSprite : MonoBehaviour
 	[SerializeField] Color _color = Color.white;
 
 	/// <summary>The sprite's collection. A sprite built without one gets its own (an asset object
-	/// outside the scene), which the host may replace with a shared one.</summary>
+	/// outside the scene).</summary>
 	public tk2dSpriteCollectionData Collection
 	{
 		get
@@ -42,7 +42,6 @@ public class tk2dBaseSprite : MonoBehaviour
 			}
 			return collection;
 		}
-		set { collection = value; }
 	}
 
 	public int spriteId

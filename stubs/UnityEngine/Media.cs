@@ -43,7 +43,6 @@ namespace UnityEngine
 				if (!ownMaterial) { sharedMaterial = new Material { name = sharedMaterial.name, color = sharedMaterial.color }; ownMaterial = true; }
 				return sharedMaterial;
 			}
-			set { sharedMaterial = value; ownMaterial = true; }
 		}
 	}
 

@@ -1,6 +1,7 @@
 // Plain stand-in for Unity's 3D physics as this 2D game uses it: rigidbody velocity, gravity and
-// spin about z (angularVelocity) integrated in fixed steps, box/sphere/capsule overlaps taken as world-space boxes, solid contacts
-// pushed apart, OnTrigger/OnCollision Enter/Stay/Exit sent to both sides, and Physics.Raycast.
+// spin about z (angularVelocity) integrated in fixed steps, a hinge joint that holds its body within its
+// length, box/sphere/capsule overlaps taken as world-space boxes, solid contacts pushed apart,
+// OnTrigger/OnCollision Enter/Stay/Exit sent to both sides, and Physics.Raycast.
 using System;
 using System.Collections.Generic;
 using System.Linq;
