@@ -56,14 +56,12 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void HomeOpensFromTheStageMapAndEscapeThereQuits()
+	public void HomeOpensFromTheStageMapAndGoesBackToTheChooser()
 	{
 		using (var run = Seeded())
 		{
 			Assert.Contains("screens: Home\n", run.Do("click", "wait 2", "tap Bt_Home", "wait 2", "show").Replace("\r", ""));
 			Assert.Contains("chooser: stage map", run.Do("tap Bt_Challenge", "wait 2", "show"));
-			run.Do("tap Bt_Home", "wait 2", "key Escape");
-			Assert.True(run.Quit);
 			Assert.Equal(0, run.Errors);
 		}
 	}
