@@ -13,7 +13,7 @@ public static partial class Scene
 		BuildSpider(root(SceneCtrl.SceneName.Main_Spider));
 		BuildBossReward(root(SceneCtrl.SceneName.BossReward));
 
-		// The boss of each stage and its goals on the last page of the stage's level list.
+		// The boss of each stage (the game's level 25) and its goals on a third page of the stage's level list.
 		BossButtons(choose.StageLv[0], "Bt_Thistle", "ThistleOnClick");
 		BossButtons(choose.StageLv[1], "Bt_Spider", "SpiderOnClick");
 		challengeCtrl.HardGO = Sprite("HardGO", choose.Lv);
@@ -24,6 +24,7 @@ public static partial class Scene
 	static void BossButtons(GameObject page, string name, string method)
 	{
 		var strip = page.GetComponentsInChildren<ChangePage>(true)[0];
+		strip.Page_Max = 3;
 		var boss = Button(name, strip.gameObject, buttonM, method);
 		boss.transform.localPosition = new Vector3((strip.Page_Max - 1) * strip.Distance_page, 0, 0);
 		Button("Bt_BossReward", page, buttonM, "BossReward");

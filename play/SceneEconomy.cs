@@ -1,4 +1,4 @@
-// The host's scene, economy part: the props popup (End_Prop) and its button over the chooser, the
+// The host's scene, economy part: the props popup (End_Prop) and its button on Home, the
 // skill and trail shop, the star chest with its floating tip, and the star target; `show` prints
 // the open tabs, the chosen skill and trail, and the tips in flight.
 using System;
@@ -29,7 +29,7 @@ public static partial class Scene
 	}
 
 	/// <summary>The props popup: buy props (tab prop), clovers for coins (tab coin), clovers for
-	/// money (tab shop, hidden while billing is off). Opened by Bt_Prop on the chooser.</summary>
+	/// money (tab shop, hidden while billing is off). Opened by Bt_Prop on Home.</summary>
 	static void BuildProp()
 	{
 		var p = root(SceneCtrl.SceneName.Prop);
@@ -63,7 +63,7 @@ public static partial class Scene
 		Count("CoinNum", p, ShowNum.Show.Coin);
 		Count("CloverNum", p, ShowNum.Show.Clover);
 		Button("Bt_close", p, p, "Bt_close");
-		Button("Bt_Prop", chooseLv, buttonM, "Prop_Open");
+		Button("Bt_Prop", root(SceneCtrl.SceneName.Home), buttonM, "Prop_Open");
 	}
 
 	/// <summary>Three state marks of a shop item: equipped, price, have.</summary>

@@ -101,9 +101,9 @@ public static partial class Show
 			var covered = strip.GetComponentsInChildren<Unlock>().Any() ? ", page 2 covered" : "";
 			Console.WriteLine(string.Format("chooser: levels of stage {0}, page {1}/{2}, {3}, BG_Hard alpha {4}{5}", ChallengeChoose.StageN,
 				page + 1, strip.Page_Max, ButtonCtrl.bo_hard ? "hard" : "normal", choose.BG_Hard.renderer.material.color.a, covered));
-			var levels = strip.GetComponentsInChildren<ChallengeLvBt>()
+			var levels = strip.GetComponentsInChildren<tk2dUIItem>()
 				.Where(b => (int)Math.Round(b.transform.localPosition.x / strip.Distance_page) == page)
-				.Select(b => b.name.Substring(2) + (b.collider.enabled ? " open " + b.star.Count(s => s.spriteId == 4) + "*" : " locked"));
+				.Select(b => b.GetComponent<ChallengeLvBt>() == null ? b.name : b.name.Substring(2) + (b.collider.enabled ? " open " + b.GetComponent<ChallengeLvBt>().star.Count(s => s.spriteId == 4) + "*" : " locked"));
 			Console.WriteLine("levels: " + string.Join(" | ", levels));
 		}
 		var buttons = SceneCtrl.Instance.btnManager;

@@ -49,6 +49,10 @@ public class BossTests
 			Assert.Contains("screens: Main_Thistle, End, BossReward", end);
 			Assert.Contains("scoreT=10 | recordT=10", end);
 			Assert.Contains("boss S0: record 10", end);
+			// Back lands on the third page of the level list, which holds the boss (the game's level 25).
+			var back = run.Do("tap Bt_close", "wait 1", "tap Thistle/Bt_Back", "wait 3", "show");
+			Assert.Contains("chooser: levels of stage 0, page 3/3", back);
+			Assert.Contains("levels: Bt_Thistle", back);
 			Assert.Equal(0, run.Errors);
 		}
 		using (var run = new GameRun(save))
@@ -57,6 +61,8 @@ public class BossTests
 			OpenList(run, 0);
 			Assert.Contains("popups: \n", run.Do("tap Bt_Thistle", "wait 3", "show").Replace("\r", ""));
 			Assert.Contains("screens: Main_Thistle", run.Do("show"));
+			// Pause's Home lands on the same page.
+			Assert.Contains("page 3/3", run.Do("key J", "tap Bt_Pause", "wait 1", "tap Pause_Com/Bt_Home", "wait 3", "show"));
 			Assert.Equal(0, run.Errors);
 		}
 	}
@@ -106,7 +112,7 @@ public class BossTests
 		{
 			OpenList(run, 0);
 			// Hard mode is locked: Bt_Hard leaves the list normal.
-			Assert.Contains("levels of stage 0, page 1/2, normal", run.Do("tap Bt_Hard", "wait 1", "show"));
+			Assert.Contains("levels of stage 0, page 1/3, normal", run.Do("tap Bt_Hard", "wait 1", "show"));
 			run.Do("tap Bt_BossReward", "wait 1");
 			var shown = run.Do("tap Reward0", "tap Reward1", "show");
 			Assert.Contains("clovers 3", shown);
@@ -119,7 +125,7 @@ public class BossTests
 			Assert.Equal(1, run.Pref("Challenge_HLV0"));
 			Assert.Contains("reward_lock=已解锁", run.Do("show"));
 			Assert.Contains("refuses", run.Do("tap Reward2"));
-			Assert.Contains("levels of stage 0, page 1/2, hard", run.Do("tap Bt_close", "wait 1", "tap Bt_Hard", "wait 1", "show"));
+			Assert.Contains("levels of stage 0, page 1/3, hard", run.Do("tap Bt_close", "wait 1", "tap Bt_Hard", "wait 1", "show"));
 			// Stage 1's goals are not met.
 			run.Do("tap Bt_Normal", "wait 1", "tap Bt_Back", "wait 2", "tap ArrowR", "wait 1", "tap Stage1", "wait 1", "tap Bt_BossReward", "wait 1");
 			Assert.Contains("refuses", run.Do("tap Reward0"));

@@ -18,12 +18,13 @@ public class EconomyTests
 	}
 
 	[Fact]
-	public void PropsOverThePickerBuyInALevelTakeStockOrPayCloversBuyCoinsAndShortFundsAreRefused()
+	public void PropsOnHomeBuyInALevelTakeStockOrPayCloversBuyCoinsAndShortFundsAreRefused()
 	{
 		using (var run = Chooser(null, ("First", 1), ("Coin", "900"), ("Clover", "15"), ("Challenge_LV-1", 2)))
 		{
 			BillingShown(run);
-			run.Do("tap Bt_Prop", "wait 1", "tap prop/slower");
+			Assert.Contains("refuses", run.Do("tap Bt_Prop"));
+			run.Do("tap StageM/Bt_Home", "wait 2", "tap Bt_Prop", "wait 1", "tap prop/slower");
 			Assert.Equal(100, run.Get("DateCtrl", "Coin"));
 			Assert.Equal(1, run.Get("DateCtrl", "Slower"));
 			var shown = run.Do("tap prop/smaller", "show");
@@ -36,8 +37,9 @@ public class EconomyTests
 			Assert.Contains("PayAndroid 6 四叶草1: unpaid", run.Do("tap shop/1buy60"));
 			Assert.Equal(5, run.Get("DateCtrl", "Clover"));
 
-			// In a level's tip an empty stock opens the popup, which takes from stock first, else pays.
-			run.Do("tap Prop/Bt_close", "wait 1", "tap Stage-1", "wait 2", "tap Lv2", "wait 1");
+			// Escape closes it over Home. In a level's tip an empty stock opens the popup, which takes from stock first, else pays.
+			Assert.Contains("screens: Home\n", run.Do("key Escape", "wait 1", "show").Replace("\r", ""));
+			run.Do("tap Bt_Challenge", "wait 2", "tap Stage-1", "wait 2", "tap Lv2", "wait 1");
 			Assert.Contains("screens: Main_Challenge, Prop, StartLvTip", run.Do("tap StartLvTip/smaller", "wait 1", "show"));
 			Assert.Contains("coins 300  clovers 5  shield 0  slower 0  smaller 0", run.Do("tap prop/slower", "tap prop/smaller", "show"));
 			Assert.True((bool)run.Get("End_Prop", "bo_slower") && (bool)run.Get("End_Prop", "bo_smaller"));

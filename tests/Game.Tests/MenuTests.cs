@@ -43,7 +43,7 @@ public class MenuTests
 			Assert.Contains("levels: 13 locked | 14 locked", run.Do("tap PageR", "wait 1", "show"));
 			Assert.Contains("button Lv20 refuses", run.Do("tap Lv20"));
 			var shown = run.Do("drag 300 320 700 320", "wait 1", "show");
-			Assert.Contains("chooser: levels of stage 0, page 1/2, normal", shown);
+			Assert.Contains("chooser: levels of stage 0, page 1/3, normal", shown);
 			Assert.Contains("levels: 1 open 0* | 2 open 0* | 3 open 0* | 4 locked", shown);
 			Assert.Contains("| 12 locked\n", shown.Replace("\r", ""));
 			Assert.Contains("chooser: stage map", run.Do("tap Bt_Back", "wait 2", "show"));
@@ -73,10 +73,10 @@ public class MenuTests
 		{
 			run.Do("click", "wait 2", "tap ArrowR", "wait 1", "tap Stage0", "wait 2");
 			var shown = run.Do("tap Bt_Hard", "wait 1", "show");
-			Assert.Contains("page 1/2, hard, BG_Hard alpha 1", shown);
+			Assert.Contains("page 1/3, hard, BG_Hard alpha 1", shown);
 			Assert.Contains("5 open 0* | 6 locked", shown);
 			shown = run.Do("tap Bt_Normal", "wait 1", "show");
-			Assert.Contains("page 1/2, normal, BG_Hard alpha 0", shown);
+			Assert.Contains("page 1/3, normal, BG_Hard alpha 0", shown);
 			Assert.Contains("3 open 0* | 4 locked", shown);
 			Assert.Contains("BG_Hard alpha 0", run.Do("tap Bt_Hard", "wait 1", "tap Bt_Back", "wait 2", "show"));
 			Assert.Equal(0, run.Errors);
