@@ -69,7 +69,9 @@ public static partial class Scene
 		ctrl.PlayerCtrl = container;
 		ctrl.Thistle_6 = Sprite("Thistle_6", main);
 		ctrl.Night = Sprite("Night", main);
-		ctrl.Enemy5_E = Obj("Enemy5_E", main, false);
+		// Enemy5's spawner over the arena, switched on by score (hard mode: from the start).
+		ctrl.Enemy5_E = MakeEnemy5Appear(main, 0, 5, "Enemy5_E");
+		ctrl.Enemy5_E.SetActive(false);
 		ctrl.Thistle_scoreT = Label("Thistle_scoreT", main);
 
 		ctrl.score = Prefab<Score>("Score", null, new Vector3(0.5f, 0.5f, 1));
@@ -85,7 +87,7 @@ public static partial class Scene
 		left.AddComponent<Thistle_left>().Thorns = Many(6, i => Solid("Thorn" + i, left, "touch_die", new Vector3(0.6f, 0, 0), new Vector3(0.4f, 0.3f, 1), true));
 		var right = Solid("Thistle_right", main, "touch_turn", Vector3.zero, new Vector3(1, 8, 1), true);
 		right.AddComponent<Thistle_right>().Thorns = Many(5, i => Solid("Thorn" + i, right, "touch_die", new Vector3(-0.6f, 0, 0), new Vector3(0.4f, 0.3f, 1), true));
-		Solid("Ground", main, "touch_die", new Vector3(0, -5, 0), new Vector3(20, 1, 1));
+		Solid("Ground", main, "touch_die", new Vector3(0, -5, 0), new Vector3(20, 1, 1), true);
 	}
 
 	static void BuildSpider(GameObject main)
@@ -133,6 +135,9 @@ public static partial class Scene
 		BossZone(boss, "Body", Boss_Trigger.trigger.behurt, new Vector3(0.5f, 0.5f, 0), new Vector3(2, 7, 1), false);
 		BossZone(boss, "Attack1", Boss_Trigger.trigger.attack1, new Vector3(-2, -1, 0), new Vector3(2, 4, 1), true);
 		BossZone(boss, "Attack2", Boss_Trigger.trigger.attack2, new Vector3(-5, -1, 0), new Vector3(4, 4, 1), true);
+		// The bite's mouth and the stabs' leg come down on their zones for a moment of their clips.
+		Solid("BiteHit", boss, "touch_die", new Vector3(-2, -1, 0), new Vector3(2, 4, 1), true).SetActive(false);
+		Solid("StabHit", boss, "touch_die", new Vector3(-5, -1, 0), new Vector3(4, 4, 1), true).SetActive(false);
 		ctrl.Boss_Spider = Engine.MakeAsset(boss).GetComponent<Boss_Stage2>();
 	}
 
@@ -142,7 +147,8 @@ public static partial class Scene
 	}
 
 	/// <summary>The boss's states: normal (default, looping), hurt while beHurt, one clip per skill;
-	/// the breath and bite events at a clip's end reset the parameters, and the clip returns to normal.</summary>
+	/// the breath and bite events at a clip's end reset the parameters, and the clip returns to normal.
+	/// The bite and stab clips switch their hit box on around their strike.</summary>
 	static RuntimeAnimatorController SpiderController()
 	{
 		var c = new RuntimeAnimatorController();
@@ -157,9 +163,9 @@ public static partial class Scene
 		};
 		state("Boss_normal", 2f, true, new[] { "0.5", "MP_step", "0.5", "CameraShake_step" });
 		state("Boss_behurt", 1f, false, new[] { "0", "MP_hurt", "1", "MP_breath" });
-		state("Boss_stab1", 1.5f, false, new[] { "0.6", "MP_stab1", "1.5", "MP_breath" });
-		state("Boss_stab2", 2f, false, new[] { "0.2", "MP_shout", "0.2", "CameraShake_shout", "1", "MP_stab2", "2", "MP_breath" });
-		state("Boss_bite", 1.2f, false, new[] { "1.2", "MP_bite" });
+		state("Boss_stab1", 1.5f, false, new[] { "0.6", "MP_stab1", "1.5", "MP_breath" }).active["StabHit"] = new Vector2(0.5f, 0.8f);
+		state("Boss_stab2", 2f, false, new[] { "0.2", "MP_shout", "0.2", "CameraShake_shout", "1", "MP_stab2", "2", "MP_breath" }).active["StabHit"] = new Vector2(0.9f, 1.2f);
+		state("Boss_bite", 1.2f, false, new[] { "1.2", "MP_bite" }).active["BiteHit"] = new Vector2(0.9f, 1.2f);
 		state("Boss_web", 1.5f, false, new[] { "0.2", "MP_Sweb", "0.5", "MP_web", "1.5", "MP_breath" });
 		c.transitions.Insert(0, new RuntimeAnimatorController.Transition { to = "Boss_behurt", parameter = "beHurt", value = true });
 		string[] skills = { null, "Boss_stab1", "Boss_stab2", "Boss_bite", "Boss_web" };
@@ -210,6 +216,6 @@ public static partial class Show
 		var foot = boss == null || !boss.Stab.activeInHierarchy ? "up" : string.Format("({0:0.0}, {1:0.0})", boss.Stab.GetComponent<Skill_stab>().Foot.transform.position.x, boss.Stab.GetComponent<Skill_stab>().Foot.transform.position.y);
 		Console.WriteLine(string.Format("spider: player ({0:0.0}, {1:0.0}) facing {2} alive {3} caught {4}  prop skill {5}  pickups {6}  boss {7}  small spiders {8}  stab {9}",
 			p.x, p.y, PlayerCtrl.P_direction, PlayerCtrl.bo_alive ? "yes" : "no", PlayerCtrl.bo_becatch ? "yes" : "no", Prop_Skill.skill,
-			string.Join(" ", spider.Prop.Select(o => o.GetComponent<Prop_Skill>().style)), state == null ? "-" : state.name, small, foot));
+			string.Join(" ", spider.Prop.Select(o => o.GetComponent<Prop_Skill>().style)), state == null ? "-" : state.name + string.Concat(boss.GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("Hit")).Select(t => " (" + t.name + " out)")), small, foot));
 	}
 }

@@ -121,7 +121,7 @@ public static partial class Scene
 	}
 
 	/// <summary>Spinning rocks (tag Enemy5) rained by their spawner; they splash in water.</summary>
-	static GameObject MakeEnemy5Appear(GameObject lv, float x, float y)
+	static GameObject MakeEnemy5Appear(GameObject lv, float x, float y, string name = "Enemy5_Appear")
 	{
 		var rock = Obj("Enemy5");
 		var e = rock.AddComponent<Enemy5>();
@@ -135,7 +135,7 @@ public static partial class Scene
 		splash.Splash_in = SplashPrefab("Splash_in", Splash.animN.Water_in);
 		splash.Splash_out = SplashPrefab("Splash_out", Splash.animN.Water_out);
 
-		var go = At(Obj("Enemy5_Appear", lv), x, y);
+		var go = At(Obj(name, lv), x, y);
 		var a = go.AddComponent<Enemy5_Appear>();
 		a.Enemy = Prefab(rock);
 		a.Range_X = 1f;
@@ -180,7 +180,7 @@ public static partial class Scene
 		e.Star = Sprite("Star", go);
 		e.Star.tag = "star";
 		e.Star.transform.localPosition = new Vector3(0, 0, -0.01f);
-		Col<BoxCollider>(e.Star, true, 0.3f, 0.3f).enabled = star;
+		Col<BoxCollider>(e.Star, true, 1f, 1f).enabled = star;
 		if (star) e.Star.AddComponent<Star>().star_explode = Particles("star_explode", e.Star);
 		return go;
 	}
@@ -191,7 +191,7 @@ public static partial class Scene
 		var jelly = Enemy9Prefab(true);
 		jelly.transform.parent = lv.transform;
 		At(jelly, x, y);
-		var nest = At(Sprite("Enemy9_Appear", lv), x + 2, y + 1f);
+		var nest = At(Sprite("Enemy9_Appear", lv), x + 4, y + 1f);
 		nest.AddComponent<tk2dSpriteAnimator>();
 		var a = nest.AddComponent<Enemy9_Appear>();
 		a.Enemy9_nostar = Prefab(Enemy9Prefab(false));
@@ -411,7 +411,7 @@ public static partial class Scene
 			lv.GetComponent<ChallengeSLVCtrl>().Key_Position = new Vector3(-5.5f, -0.3f, 0);
 			MakeEnemy13(lv, 3, -1.6f);
 		});
-		Fill("Stage1_Lv1", lv => { Walls(lv); MakeEnemy9(lv, 0, -1.2f); MakeEnemy12(lv, -1, -0.5f, true); MakeEnemy12(lv, 3, -0.3f, false); });
+		Fill("Stage1_Lv1", lv => { Walls(lv); MakeEnemy9(lv, -2.3f, -1.5f); MakeEnemy12(lv, -1, -0.5f, true); MakeEnemy12(lv, 3, -0.3f, false); });
 		Fill("Stage1_Lv2", lv => MakeProps(lv, -1, -2.2f));
 	}
 
@@ -461,6 +461,7 @@ public static partial class Show
 		if (c is Enemy6) return c.animation.isPlaying ? " biting" : "";
 		if (c is Enemy10) return ((Enemy10)c).pincers.IsPlaying("Enemy10") ? " pincers" : "";
 		if (c is Enemy11) return ((Enemy11)c).AttackRange.collider.enabled ? " striking" : "";
+		if (c is Enemy9) return ((Enemy9)c).Star.collider.enabled ? " with star" : "";
 		if (c is Enemy12) return ((Enemy12)c).Body.activeSelf ? "" : " exploded";
 		if (c is Enemy13) return " power " + ((Enemy13)c).Power.startSize.ToString("0.0") + (((Enemy13)c).Power.isPlaying ? "" : " dead");
 		return "";

@@ -160,6 +160,8 @@ namespace UnityEngine
 			public float length = 1f;
 			public bool loop;
 			public List<KeyValuePair<float, string>> events = new List<KeyValuePair<float, string>>();
+			/// <summary>Children switched on from x to y seconds of the clip (a curve on their active state).</summary>
+			public Dictionary<string, Vector2> active = new Dictionary<string, Vector2>();
 		}
 		/// <summary>From a state (null: any other state) to another when the parameter has the value,
 		/// or at the end of the clip when parameter is null.</summary>
@@ -168,7 +170,8 @@ namespace UnityEngine
 		public List<Transition> transitions = new List<Transition>();
 	}
 	/// <summary>Animator: keeps its parameters and runs its controller in game time: sends the clips'
-	/// events by SendMessage at their times and takes the first transition whose condition holds.</summary>
+	/// events by SendMessage at their times, switches the state's children on in their windows and
+	/// takes the first transition whose condition holds.</summary>
 	public class Animator : Behaviour
 	{
 		[NonSerialized] readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
@@ -207,6 +210,13 @@ namespace UnityEngine
 				time = 0;
 				break;
 			}
+			Vector2 w;
+			foreach (var s in c.states)
+				foreach (var name in s.active.Keys)
+				{
+					var child = transform.Find(name);
+					if (child != null) child.gameObject.SetActive(state.active.TryGetValue(name, out w) && time >= w.x && time < w.y);
+				}
 		}
 	}
 

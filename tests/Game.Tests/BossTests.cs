@@ -49,6 +49,7 @@ public class BossTests
 			Assert.Contains("screens: Main_Thistle, End, BossReward", end);
 			Assert.Contains("scoreT=10 | recordT=10", end);
 			Assert.Contains("boss S0: record 10", end);
+			Assert.DoesNotContain("Enemy5", end);
 			// Back lands on the third page of the level list, which holds the boss (the game's level 25).
 			var back = run.Do("tap Bt_close", "wait 1", "tap Thistle/Bt_Back", "wait 3", "show");
 			Assert.Contains("chooser: levels of stage 0, page 3/3", back);
@@ -76,7 +77,7 @@ public class BossTests
 			OpenList(run, 1);
 			run.Do("tap Bt_Shop", "wait 1", "tap crash", "tap shop/Bt_close", "wait 1");
 			Assert.Contains("popups: CG", run.Do("tap Bt_Spider", "wait 3", "show"));
-			// Fly; dash (a held crash pickup or power) into the boss's body when close to it, spend
+			// Fly above the bite and stab zones; dash (a held crash pickup or power) into the boss's body when close to it, spend
 			// other pickups away from it; from 100 fly at a small spider's height until it catches.
 			var shown = run.Do("click", "wait 13", "tap Bt_ClosePrompt", "key J", "show");
 			bool caught = false;
@@ -93,7 +94,7 @@ public class BossTests
 				}
 				else if (shown.Contains("facing 1 ") && x >= 3 && x <= 3.6f && (prop == 3 || prop == 0 && power >= 1)) shown = run.Do("key K", "show");
 				else if ((prop == 1 || prop == 2) && x < 2) shown = run.Do("key K", "key J", "show");
-				else shown = run.Do(y < (N(shown, @" score (\d+)") >= 100 && !caught && !float.IsNaN(small) ? small - 0.3f : 0) ? "key J" : "wait 0.05", "show");
+				else shown = run.Do(y < (N(shown, @" score (\d+)") >= 100 && !caught && !float.IsNaN(small) ? small - 0.3f : 2.5f) ? "key J" : "wait 0.05", "show");
 			}
 			Assert.True(caught);
 			var end = run.Do("wait 3", "show");
@@ -103,6 +104,36 @@ public class BossTests
 		}
 		using (var run = new GameRun(save))
 			Assert.Equal(200, run.Pref("Record1"));
+	}
+
+	[Fact]
+	public void HardThistleRainsEnemy5FromTheStart()
+	{
+		using (var run = Start(GameRun.NewSave(), ("First", 1), ("UnLock_Hard0", 1)))
+		{
+			OpenList(run, 0);
+			run.Do("tap Bt_Hard", "wait 1", "tap Bt_Thistle", "wait 3", "click", "wait 3");
+			Assert.DoesNotContain("Enemy5(Clone)", run.Do("show"));
+			Assert.Contains("Enemy5(Clone)", run.Do("key J", "wait 0.5", "show"));
+			Assert.Equal(0, run.Errors);
+		}
+	}
+
+	[Fact]
+	public void SpiderStabsAndBitesKillAPlayerStandingInTheirZones()
+	{
+		// One hop lands in the stab zone; three land in the bite zone. The hit box is out at the death.
+		foreach (var (hops, hit) in new[] { (new[] { "key J" }, "StabHit"), (new[] { "key J", "wait 0.5", "key J", "wait 0.5", "key J" }, "BiteHit") })
+			using (var run = Start(GameRun.NewSave(), ("First", 1)))
+			{
+				OpenList(run, 1);
+				run.Do("tap Bt_Spider", "wait 3", "click", "wait 13", "tap Bt_ClosePrompt");
+				var shown = run.Do(hops.Append("show").ToArray());
+				for (int i = 0; i < 400 && shown.Contains("alive yes"); i++) shown = run.Do("wait 0.05", "show");
+				Assert.Contains("(" + hit + " out)", shown);
+				Assert.Contains("screens: End, BossReward, Main_Spider", run.Do("wait 3", "show"));
+				Assert.Equal(0, run.Errors);
+			}
 	}
 
 	[Fact]

@@ -57,10 +57,14 @@ public class EnemyTests
 			Assert.Contains("alive no", run.Do("wait 0.2", "show"));
 			Assert.Equal(0, run.Errors);
 		}
-		// The resting flyer explodes on the seed and kills; a revive brings it back.
+		// The seed flies into the jellyfish and takes its star; the resting flyer explodes on the seed
+		// and kills; a revive brings it back.
 		using (var run = Level(1, true))
 		{
-			var shown = run.Do("key J", "wait 1", "show");
+			var shown = run.Do("key J", "wait 0.3", "show");
+			Assert.Contains("stars taken 1", shown);
+			Assert.Contains("Enemy9 (-2.3, -1.5), ", shown);
+			shown = run.Do("wait 1", "show");
 			Assert.Contains(") exploded", shown);
 			Assert.Contains("alive no", shown);
 			shown = run.Do("tap C_die(Clone)/Bt_relive", "wait 1", "show");
