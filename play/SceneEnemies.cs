@@ -463,7 +463,7 @@ public static partial class Show
 		if (c is Enemy11) return ((Enemy11)c).AttackRange.collider.enabled ? " striking" : "";
 		if (c is Enemy9) return ((Enemy9)c).Star.collider.enabled ? " with star" : "";
 		if (c is Enemy12) return ((Enemy12)c).Body.activeSelf ? "" : " exploded";
-		if (c is Enemy13) return " power " + ((Enemy13)c).Power.startSize.ToString("0.0") + (((Enemy13)c).Power.isPlaying ? "" : " dead");
+		if (c is Enemy13) return " power " + ((Enemy13)c).Power.startSize.ToString("0.0") + (((Enemy13)c).Power.isPlaying ? "" : " dead") + (((Enemy13)c).DangerCollider.activeSelf ? " danger" : "");
 		return "";
 	}
 }

@@ -154,9 +154,9 @@ public static partial class Show
 		Console.WriteLine("time scale " + Time.timeScale);
 		var ctrl = SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Challenge].GetComponent<ChallengeCtrl>();
 		if (ctrl.gameObject.activeSelf && !ctrl.ChooseLv.activeSelf)
-			Console.WriteLine(string.Format("play: stars taken {0}  key {1}  door {2}  alive {3}  player x {4:F1} facing {5}",
+			Console.WriteLine(string.Format("play: stars taken {0}  key {1}  door {2}  alive {3}  player x {4:F1} facing {5} y {6:F1}",
 				Star.star_getnum, ctrl.Key.activeSelf ? "waiting" : "taken",
 				ctrl.Door.GetComponent<ChallengeDoor>().Door.collider.enabled ? "open" : "closed", PlayerCtrl.bo_alive ? "yes" : "no",
-				ctrl.Player.transform.position.x, PlayerCtrl.P_direction));
+				ctrl.Player.transform.position.x, PlayerCtrl.P_direction, ctrl.Player.transform.position.y));
 	}
 }

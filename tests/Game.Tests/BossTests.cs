@@ -8,7 +8,7 @@ using Xunit;
 public class BossTests
 {
 	/// <summary>The number that the pattern's group takes in what `show` printed (NaN when absent).</summary>
-	static float N(string shown, string pattern)
+	internal static float N(string shown, string pattern)
 	{
 		var m = Regex.Match(shown, pattern);
 		return m.Success ? float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) : float.NaN;

@@ -99,38 +99,41 @@ public class EnemyTests
 		}
 	}
 
-	/// <summary>Moves the rival seed just ahead of the player (or away from it), as its own flight would.</summary>
-	static void Ahead(GameRun run, float by = 0.5f)
-	{
-		object Find(string type) => ((Array)run.Type("Resources").GetMethod("FindObjectsOfTypeAll").Invoke(null, new object[] { run.Type(type) })).GetValue(0);
-		object Transform(object c) => c.GetType().GetProperty("transform").GetValue(c);
-		var position = run.Type("Transform").GetProperty("position");
-		var p = position.GetValue(Transform(Find("PlayerCtrl")));
-		var x = p.GetType().GetField("x");
-		x.SetValue(p, (float)x.GetValue(p) + by * (int)run.Get("PlayerCtrl", "P_direction"));
-		position.SetValue(Transform(Find("Enemy13")), p);
-	}
-
 	[Fact]
 	public void CrashHitsShrinkTheRivalSeedAndTheLastOpensTheDoorWithoutTheKey()
 	{
-		using (var run = Level(8))
+		var save = GameRun.NewSave();
+		new GameRun(save).Dispose();
+		using (var run = new GameRun(save, ("First", 1), ("Challenge_LV-1", 9), ("crash", 1), ("power", 1)))
 		{
-			run.Do("key J", "wait 1");
-			run.Set("SkillDate", "SkillID", 2);
-			foreach (var size in new[] { "0.2", "0.1", "0.0" })
+			run.Do("click", "wait 2", "tap Stage-1", "wait 2", "tap Bt_Shop", "wait 1", "tap crash", "tap shop/Bt_close", "wait 1", "tap Lv8", "wait 1", "tap Bt_Start", "wait 2.5");
+			// Dash (crash, chosen in the shop, on power) into the rival when it is just ahead at the seed's
+			// height; while it is dangerous after a hit, hop over and away from it; else hop towards it.
+			var shown = run.Do("key J", "show");
+			float size = 0.3f, dash = 0, hop = 0;
+			bool escape = false, seen = false, stars = false;
+			int hits = 0;
+			for (int i = 0; i < 4000 && shown.Contains("alive yes") && !shown.Contains(" dead"); i++)
 			{
-				run.Set("Power", "power_left", 3);
-				Ahead(run);
-				var shown = run.Do("key K", "wait 0.2", "show");
-				Assert.Contains("power " + size, shown);
-				Assert.Contains("Star_Fall(Clone)", shown);
-				for (int i = 0; i < 21; i++) { Ahead(run, 4); run.Do("wait 0.5"); }
+				float x = BossTests.N(shown, @"player x (\S+)"), facing = BossTests.N(shown, @"facing (\S+) y"), y = BossTests.N(shown, @"facing \S+ y (\S+)"),
+					ex = BossTests.N(shown, @"Enemy13 \((\S+),"), ey = BossTests.N(shown, @"Enemy13 \(\S+, (\S+)\)"), power = BossTests.N(shown, @" power (\d)  score"),
+					now = BossTests.N(shown, @"Enemy13 \(\S+, \S+\) power ([\d.]+)");
+				bool danger = shown.Contains(" danger");
+				if (now < size - 0.05f) { size = now; escape = true; seen = false; hits++; stars |= shown.Contains("Star_Fall(Clone)"); }
+				else if (escape && seen && !danger) escape = false;
+				if (danger) { dash = i; seen = true; }
+				float ahead = (ex - x) * facing;
+				string cmd = !escape && i > dash + 6 && ahead > 0.2f && ahead < 1.8f && Math.Abs(ey - y) < 0.6f && power >= 1 ? "key K"
+					: escape ? (Math.Abs(ex - x) < 2.5f && y < ey + 1.2f ? "key J" : "wait 0.05")
+					: i > hop + 15 && (ahead <= 0.2f || ahead >= 1.8f) ? "key J" : "wait 0.05";
+				if (cmd == "key K") dash = i;
+				if (cmd == "key J") hop = i;
+				shown = run.Do(cmd, "show");
 			}
-			run.Set("Power", "power_left", 3);
-			Ahead(run);
-			var last = run.Do("key K", "wait 0.2", "show");
-			Assert.Contains("dead", last);
+			// Each hit takes 0.1 of its power and drops a star; the hit after the last step kills it.
+			Assert.Contains(" dead", shown);
+			Assert.Equal(3, hits);
+			Assert.True(stars);
 			Assert.Contains("key waiting  door open", run.Do("wait 0.1", "show"));
 			Assert.Equal(0, run.Errors);
 		}
