@@ -106,6 +106,9 @@ public static partial class Show
 				.Select(b => b.GetComponent<ChallengeLvBt>() == null ? b.name : b.name.Substring(2) + (b.collider.enabled ? " open " + b.GetComponent<ChallengeLvBt>().star.Count(s => s.spriteId == 4) + "*" : " locked"));
 			Console.WriteLine("levels: " + string.Join(" | ", levels));
 		}
+		var help = (Help1)UnityEngine.Object.FindObjectOfType(typeof(Help1));
+		if (help != null)
+			Console.WriteLine(string.Format("tutorial tip: HelpT alpha {0:0.0}  HelpT2 alpha {1:0.0}", help.HelpT.renderer.material.color.a, help.HelpT2.renderer.material.color.a));
 		var buttons = SceneCtrl.Instance.btnManager;
 		var x = buttons.CtrlStyleChoose.transform.localPosition.x;
 		Console.WriteLine(string.Format("settings: Music {0} ({1})  music {2}  effects {3}  style {4} (selector at {5})  language {6}",

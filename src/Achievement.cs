@@ -112,6 +112,7 @@ public class Achievement : MonoBehaviour
         }
         else
         {
+            reward_Style = reward[reward.Length - 1].Remove(1, reward[reward.Length - 1].Length - 1);
             CoinStyle();
             // All tiers claimed: rewardlv equals achievelv here, so the badge shows the last tier
             // and the reward shows the last entry.

@@ -146,7 +146,7 @@ public class AchievementPrompt : MonoBehaviour {
 						nameT.text = "King of Forest";
 						break;
 					case 14:
-						nameT.text = "od of thrones";
+						nameT.text = "God of thrones";
 						break;
 					case 15:
 						nameT.text = "Spiders!";
@@ -158,7 +158,7 @@ public class AchievementPrompt : MonoBehaviour {
 						nameT.text = "Queen of spiders";
 						break;
 					case 18:
-						nameT.text = "od of spiders";
+						nameT.text = "God of spiders";
 						break;
 				}
 			}

@@ -58,6 +58,7 @@ public class BackgroundMusicController : MonoBehaviour {
 	
 	public void Play (AudioClip clip)
 	{
+		StopCoroutine("BGM_Stop");
 		if (PlayerPrefsController.Instance.bgMusicState == AudioState.turnOn) {
 			// This 0.8 is then overwritten to 0.6 by ChangePositionAndLoud.
 			audioSrc.volume = 0.8f;
@@ -79,6 +80,7 @@ public class BackgroundMusicController : MonoBehaviour {
 	}
 	public void Play (AudioClip clip, float volume)
 	{
+		StopCoroutine("BGM_Stop");
 		if (PlayerPrefsController.Instance.bgMusicState == AudioState.turnOn) {
 			audioSrc.volume = volume;
 		}

@@ -157,9 +157,7 @@ public class ChallengeChoose : MonoBehaviour {
 	
 	private void MoveRight(){//上下箭头控制关卡选择的三个方法
 		EffectMusicController.Instance.Play(M_move);
-		// This bound is Length - 1, unlike the swipe's Length - 2, so StageN can go one past the
-		// last page and Stagenum[StageN + 1] is then out of range.
-		if(StageN == Stagenum.Length - 1) {
+		if(StageN == Stagenum.Length - 2) {
                     Move();
                 } else {
                     StageN++;

@@ -9,6 +9,7 @@ public class Enemy11 : MonoBehaviour {
 	void OnEnable () {
 		snake = GetComponent<tk2dSpriteAnimator>();
 		AttackRange.collider.enabled=false;
+		collider.enabled=true;
 	}
 
 	void OnDisable () {

@@ -40,6 +40,7 @@ public class Enemy12 : MonoBehaviour {
 			FallSpeed = -0.5f;
 		}
 		bo_act = true;
+		bo_reduceCD = true;
 		RandomScale = Random.Range(0.8f, 1.2f);
 		transform.localScale = new Vector3(RandomScale, RandomScale, 1f);
 		ActCD = Random.Range(1f, 3f);

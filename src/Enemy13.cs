@@ -116,6 +116,10 @@ public class Enemy13 : MonoBehaviour
         bo_onweb = false;
         bo_inwater = false;
         bo_fountain = false;
+        bo_danger = false;
+        safeTime = 10;
+        bo_stay = false;
+        stayNum = 0;
 
         S_crashtime = 0;
         S_staytime = 0;

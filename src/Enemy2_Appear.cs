@@ -17,7 +17,7 @@ public class Enemy2_Appear : MonoBehaviour
 	{
 		GameEventManager.GameOver += GameOver;
 		GameEventManager.GameSuccess += GameSuccess;
-		bo_Appear = false;
+		bo_Appear = Delay <= 0;
 	}
 
 	void OnDisable ()
@@ -42,10 +42,10 @@ public class Enemy2_Appear : MonoBehaviour
 		// switch to turn it back on.
 		if(Delay > 0){
 			Delay -= Time.deltaTime;
-		}
-		else
-		{
-			bo_Appear = true;
+			if(Delay <= 0)
+			{
+				bo_Appear = true;
+			}
 		}
 
 		if (bo_Appear) {

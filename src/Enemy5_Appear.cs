@@ -38,9 +38,8 @@ public class Enemy5_Appear : MonoBehaviour {
 	
 	void Update()
 	{
-		// A limitNum of 0 means no cap. Because the test is <=, with limitNum 3 a fourth instance
-		// can still spawn while Num is 3.
-		if (((limitNum > 0 && Enemy5.Num <= limitNum) || limitNum == 0))
+		// A limitNum of 0 means no cap.
+		if (((limitNum > 0 && Enemy5.Num < limitNum) || limitNum == 0))
 		{
 			if (bursts == true)
 			{

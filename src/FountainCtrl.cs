@@ -27,8 +27,8 @@ public class FountainCtrl : MonoBehaviour {
 	{
 		Ps1.Play();
 		Ps2.Play();
-		// Col starts at scale Z -2 and is tweened to z 0 over 0.5 s at the start of every cycle.
-		CSTransform.SetLocalScaleZ(Col.transform, -2f);
+		// Col starts at z -2 and is tweened to z 0 over 0.5 s at the start of every cycle.
+		CSTransform.SetLocalPositionZ(Col.transform, -2f);
 		Col.collider.enabled = true;
 		iTween.MoveTo(Col,iTween.Hash("z",0,"time",0.5f,"easetype",iTween.EaseType.linear));
 		yield return new WaitForSeconds(StartTime);

@@ -30,8 +30,8 @@ public class Help1 : MonoBehaviour
         // Places the door for the tutorial level.
         ChallengeLVCtrl.Door_P = new Vector3(1.1f, 1.86f, 0f);
         bo_skill = false;
-        // Only the control for the current style (Skill for style 1, otherwise Fly) remains
-        // clickable.
+        // Until the skill tip only the flying control stays clickable: Skill is off for style 1,
+        // otherwise Fly.
         if (SetCtrl.CtrlStyle == 1)
         {
             Skill.collider.enabled = false;
@@ -149,7 +149,7 @@ public class Help1 : MonoBehaviour
 		SingletonBehaviour<Occlusion>.Instance.Show(2);
         iTween.FadeTo(HelpT.gameObject, 0 , 1f);
         yield return new WaitForSeconds(1f);
-        iTween.FadeTo(HelpT.gameObject, 0 , 1f);
+        iTween.FadeTo(HelpT2.gameObject, 1 , 1f);
         yield return new WaitForSeconds(1f);
         HelpT.text = " ";
         iTween.FadeTo(HelpT.gameObject, 1 , 1f);

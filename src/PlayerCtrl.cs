@@ -778,7 +778,7 @@ public class PlayerCtrl : MonoBehaviour
 				Physics.Raycast(transform.position, Vector3.up, out hit, 10);
 				// Inside a waterfall the character is 2.5 times heavier, unless the first thing
 				// straight above within 10 units is Enemy9.
-				if(hit.transform.name == "Enemy9" || hit.transform.name == "Enemy9(Clone)")
+				if(hit.transform != null && (hit.transform.name == "Enemy9" || hit.transform.name == "Enemy9(Clone)"))
 				{
 					P_mass_percent = P_mass_effect;
 				}

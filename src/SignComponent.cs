@@ -49,6 +49,7 @@ public class SignComponent : MonoBehaviour {
 	}
 
 	public void OnDisable() {
+		isOpen = false;
 		SceneCtrl.SecondScenceNum-=1;
 		ChallengeChoose.bo_choosestage=true;
 		iTween.Stop(gameObject);

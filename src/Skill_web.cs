@@ -7,6 +7,7 @@ public class Skill_web : MonoBehaviour {
     private void OnEnable()
     {
         GameEventManager.ClearAll += ClearAll;
+        renderer.material.color = new Color(1, 1, 1, 1);
         StartCoroutine("WebCtrl");
     }
 

@@ -29,7 +29,7 @@ public class Unlock : MonoBehaviour {
 	}
 
 	void OnApplicationQuit () {
-		GameEventManager.CheckLvBt += CheckLvBt;
+		GameEventManager.CheckLvBt -= CheckLvBt;
 	}
 
 	private void CheckLvBt () {

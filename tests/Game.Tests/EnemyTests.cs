@@ -75,7 +75,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void TheBubblePushesUpAndTheCeilingDown_ThePlantFlinches_TheFountainLifts()
+	public void TheBubblePushesUpAndTheCeilingDown_ThePlantFlinches_TheFountainLifts_TheSpawnerStopsAtSuccess()
 	{
 		// The blob over the first hop puffs; the bubble pops and throws the seed up, the ceiling
 		// tagged down throws it back (no death, no turn) onto the key, and on the next hop the
@@ -93,8 +93,18 @@ public class EnemyTests
 		// The seed splashes into the water and the spraying fountain lifts it to the ceiling tagged down.
 		using (var run = Level(5))
 		{
-			Assert.Contains("Fountain (0.0, -2.2) spraying, lifting the player", run.Do("key J", "wait 1.6", "show"));
+			Assert.Contains("Fountain (0.0, -2.2) spraying, lifting the player", run.Do("key J", "wait 1.9", "show"));
 			Assert.Contains("alive yes", run.Do("wait 1", "show"));
+			Assert.Equal(0, run.Errors);
+		}
+		// Once the level is won, the blob spawner spawns no more.
+		using (var run = Level(5))
+		{
+			for (int i = 0; i < 7; i++) run.Do("key J", "wait 0.3");
+			var shown = run.Do("wait 2.5", "show");
+			Assert.Contains("screens: Main_Challenge, Success", shown);
+			Assert.Contains("enemies: Enemy2(Clone) (-5.5, -2.3), Enemy2(Clone) (-5.5, -2.0), Enemy2_Appear", shown);
+			Assert.Contains("enemies: Enemy2(Clone) (-5.5, -2.3), Enemy2(Clone) (-5.5, -2.0), Enemy2_Appear", run.Do("wait 3", "show"));
 			Assert.Equal(0, run.Errors);
 		}
 	}

@@ -21,6 +21,7 @@ public class MenuTests
 			run.Do("click", "wait 2", "tap Skip", "wait 4.5", "tap TipsObj", "wait 0.5", "tap Fly", "wait 4",
 				"tap TipsObj", "tap Fly", "wait 5");
 			Assert.Equal(1, (int)run.Get("Power", "power_left"));
+			Assert.Contains("tutorial tip: HelpT alpha 1.0  HelpT2 alpha 1.0", run.Do("show"));
 			run.Do("tap TipsObj", "wait 0.5", "tap Skill", "wait 2");
 			var shown = run.Do("tap Fly", "wait 1", "tap Fly", "wait 1", "tap Fly", "wait 1", "tap Fly", "wait 6", "show");
 			Assert.Contains("first yes", shown);

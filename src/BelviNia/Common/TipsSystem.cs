@@ -116,9 +116,9 @@ namespace BelviNia.Common
 			if (image != null) {
 				image.color = new Color(image.color.r, image.color.g, image.color.b, value);
 			}
-			// Called on every fade update, so the destroy is scheduled again each frame and
-			// happens 0.5 seconds after one of these calls.
-			Destroy(tipObj, 0.5f);
+			// The destroy is scheduled once the fade has reached 0, and happens 0.5 seconds later.
+			if (value == 0)
+				Destroy(tipObj, 0.5f);
 
 		}
 	}
