@@ -158,7 +158,7 @@ public class BossReward : MonoBehaviour {
 				LORMEMEX.Event("boss"+ChallengeChoose.StageN.ToString()+"_unlockhard");
 				PlayerPrefs.SetInt("UnLock_Hard"+ChallengeChoose.StageN.ToString(),1);
 				PlayerPrefs.SetInt("Challenge_HLV"+ChallengeChoose.StageN.ToString(),1);
-				SceneCtrl.Instance.gameObjs[3].GetComponent<ChallengeCtrl>().ChangeHard();
+				SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Challenge].GetComponent<ChallengeCtrl>().ChangeHard();
 				CallBackBossReward();
 				break;
 		}

@@ -585,7 +585,7 @@ public class ButtonCtrl : MonoBehaviour {
 		if(!mRestart)
 		{
 			SceneCtrl.Instance.CloseScene(SceneCtrl.SceneName.StartLvTip);
-			SceneCtrl.Instance.gameObjs[2].GetComponent<EndCtrl>().DeadCount=0;
+			SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.End].GetComponent<EndCtrl>().DeadCount=0;
 			// Outside the next-level flow, the level id comes from the selected button's name. In
 			// that flow it is computed from ChallengeLv.
 			if(!mNext)
@@ -769,7 +769,7 @@ public class ButtonCtrl : MonoBehaviour {
 			currentLV += 1;
 			ChallengeCtrl.ChallengeLv = 0;
 			SceneCtrl.Instance.ChangeTo(SceneCtrl.SceneName.Main_Challenge, delegate() {
-				SceneCtrl.Instance.gameObjs[3].GetComponent<ChallengeCtrl>().MoveEnd();
+				SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Challenge].GetComponent<ChallengeCtrl>().MoveEnd();
 			}, true);
 		}
 		else

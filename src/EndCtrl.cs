@@ -130,9 +130,9 @@ public class EndCtrl : MonoBehaviour
 
     void ShowGiftAndShop()
     {
-        // Skipped while either of the gameObjs entries at indices 12 or 1 is active. In that case
+        // Skipped while Main_Spider or Main_Thistle is active. In that case
         // DeadCount keeps growing without being wrapped.
-        if (!SceneCtrl.Instance.gameObjs[12].activeSelf && !SceneCtrl.Instance.gameObjs[1].activeSelf)
+        if (!SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Spider].activeSelf && !SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Thistle].activeSelf)
         {
             switch (DeadCount)
             {

@@ -36,12 +36,12 @@ public class PromptCtrl : MonoBehaviour {
     /// 关闭弹窗
     /// </summary>
     void CloseScene() {
-        // When StageN is not -1 and the scene object at index 8 is active, the boss reward
+        // When StageN is not -1 and the BossReward screen is active, the boss reward
         // callback runs as the popup closes.
         if(ChallengeChoose.StageN != -1) {
-            var SS = SceneCtrl.Instance.gameObjs[8];
-            if(SS.activeSelf) {
-                SS.GetComponent<BossReward>().CallBackBossReward();
+            var bossReward = SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.BossReward];
+            if(bossReward.activeSelf) {
+                bossReward.GetComponent<BossReward>().CallBackBossReward();
             }
         }
 
@@ -57,7 +57,7 @@ public class PromptCtrl : MonoBehaviour {
         gameObject.SetActive(false);
         ChallengeCtrl.ChallengeLv = 0;
         SceneCtrl.Instance.ChangeTo(SceneCtrl.SceneName.Main_Challenge, () => {
-            SceneCtrl.Instance.gameObjs[3].GetComponent<ChallengeCtrl>().MoveEnd();
+            SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Challenge].GetComponent<ChallengeCtrl>().MoveEnd();
         }, false);
     }
 }
