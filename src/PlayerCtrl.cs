@@ -274,7 +274,7 @@ public class PlayerCtrl : MonoBehaviour
 			collider.isTrigger = false;
 			// Knocks the character back against its facing and upward. For example, facing right
 			// (1) gives a velocity of (-2, 5).
-			rigidbody.velocity = new Vector2((float)P_direction * -2, 5);//往上撞
+			rigidbody.velocity = new Vector2(P_direction * -2, 5);//往上撞
 			rigidbody.useGravity = true;
 			S_crasheffect.enabled = false;
 			P_sprite.color = new Color(0, 0, 0, 1);
@@ -573,7 +573,7 @@ public class PlayerCtrl : MonoBehaviour
 				bo_turn = false;
 				// Steps 0.1 back against the current direction before turning, so the character
 				// does not stay inside the wall. For example, x = 5 facing right becomes 4.9.
-				CSTransform.SetPositionX(transform, P_P.x - ((float)P_direction) * 0.1f);
+				CSTransform.SetPositionX(transform, P_P.x - P_direction * 0.1f);
 				GameEventManager.TriggerTurn();
 			}
 			
@@ -680,7 +680,7 @@ public class PlayerCtrl : MonoBehaviour
 			if(other.gameObject.CompareTag("touch_turn"))
 			{
 				bo_turn = false;
-				CSTransform.SetPositionX(transform, P_P.x - ((float)P_direction) * 0.1f);
+				CSTransform.SetPositionX(transform, P_P.x - P_direction * 0.1f);
 				GameEventManager.TriggerTurn();
 			}
 			if(other.gameObject.CompareTag("turnL"))
@@ -689,7 +689,7 @@ public class PlayerCtrl : MonoBehaviour
 				if(P_direction > 0)
 				{
 					bo_turn = false;
-					CSTransform.SetPositionX(transform, P_P.x - ((float)P_direction) * 0.1f);
+					CSTransform.SetPositionX(transform, P_P.x - P_direction * 0.1f);
 					GameEventManager.TriggerTurn();
 				}
 			}
@@ -698,7 +698,7 @@ public class PlayerCtrl : MonoBehaviour
 				if(P_direction < 0)
 				{
 					bo_turn = false;
-					CSTransform.SetPositionX(transform, P_P.x - ((float)P_direction) * 0.1f);
+					CSTransform.SetPositionX(transform, P_P.x - P_direction * 0.1f);
 					GameEventManager.TriggerTurn();
 				}
 			}
@@ -797,7 +797,7 @@ public class PlayerCtrl : MonoBehaviour
 				{
 					staytime = 0;
 					bo_turn = false;
-					transform.position = new Vector3(P_P.x - ((float)P_direction) * 0.1f, P_P.y, 0);
+					transform.position = new Vector3(P_P.x - P_direction * 0.1f, P_P.y, 0);
 					GameEventManager.TriggerTurn();
 				}
 			}
@@ -904,7 +904,7 @@ public class PlayerCtrl : MonoBehaviour
 				{
 					staytime = 0;
 					bo_turn = false;
-					transform.position = new Vector3(P_P.x - ((float)P_direction) * 0.1f, P_P.y, 0);
+					transform.position = new Vector3(P_P.x - P_direction * 0.1f, P_P.y, 0);
 					GameEventManager.TriggerTurn();
 				}
 			}
@@ -1075,7 +1075,7 @@ public class PlayerCtrl : MonoBehaviour
 		bo_turn = false;
 		// A shield hit bounces the character back and turns it instead of killing it. After 0.1 s
 		// turning is allowed again, and the shield is removed once its 0.5 s fade ends.
-		CSTransform.SetPositionX(transform, P_P.x - ((float)P_direction) * 0.1f);
+		CSTransform.SetPositionX(transform, P_P.x - P_direction * 0.1f);
 		GameEventManager.TriggerTurn();
         iTween.FadeTo(shield, 0, 0.5f);
 		yield return new WaitForSeconds(0.1f);

@@ -246,7 +246,7 @@ public class SceneCtrl : MonoBehaviour
 	{
 		gameObjs[(int)scenename].SetActive(true);
 		IfPause();
-		if((int)scenename == (int)SceneName.Title)
+		if(scenename == SceneName.Title)
 		{
             WeatherM.SetActive(false);
 		    BackgroundMusicController.Instance.Stop();

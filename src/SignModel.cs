@@ -214,10 +214,9 @@ public class SignModel : SingletonBehaviour<SignModel> {
 		string currentTimeStamp = ConvertDateTimeInt(nowDateTime);
 
 		if (lastTimeStamp != "0") {
-			bool isTrue = CompareShareTimeWithLast(currentTimeStamp, lastTimeStamp);
-			// XOR with true negates: a reward is given only when the stored day differs from
-			// today.
-			isgive = System.Convert.ToBoolean(isTrue) ^ true;
+			bool isSameDay = CompareShareTimeWithLast(currentTimeStamp, lastTimeStamp);
+			// A reward is given only when the stored day differs from today.
+			isgive = !isSameDay;
 		}
 
 		return isgive;
@@ -249,8 +248,8 @@ public class SignModel : SingletonBehaviour<SignModel> {
 		string currentTimeStamp = ConvertDateTimeInt(nowDateTime);
 
 		if( lastTimeStamp != "0" ) {
-			bool isTrue = CompareShareTimeWithLast( currentTimeStamp , lastTimeStamp );
-			isgive = System.Convert.ToBoolean(isTrue) ^ true;
+			bool isSameDay = CompareShareTimeWithLast( currentTimeStamp , lastTimeStamp );
+			isgive = !isSameDay;
 		}
 		
 		return isgive;
@@ -331,8 +330,8 @@ public class SignModel : SingletonBehaviour<SignModel> {
 		//Save Now time to lastTime
 		SaveLastTimeStamp( webTime.ConvertOriginTime( currentTimeStamp ) );
 		if( lastTimeStamp != "0" ) {
-			bool isShare = CompareShareTimeWithLast( currentTimeStamp , lastTimeStamp );
-			result = System.Convert.ToBoolean(isShare)^true;
+			bool isSameDay = CompareShareTimeWithLast( currentTimeStamp , lastTimeStamp );
+			result = !isSameDay;
 		}
 		
 		return result;
