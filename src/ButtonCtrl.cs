@@ -370,9 +370,7 @@ public class ButtonCtrl : MonoBehaviour {
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
 			return;
 		}
-		bool bo_isGive = false;
 		if (SingletonBehaviour<SystemModel>.Instance.IsGiveShareGift()) {
-			bo_isGive = true;
 			SingletonBehaviour<SignModel>.Instance.SaveTime();
 			DateCtrl.Clover += 2;
 			GameEventManager.TriggerCheckNum ();
@@ -609,7 +607,6 @@ public class ButtonCtrl : MonoBehaviour {
 			}
 			SceneCtrl.Instance.ChangeTo(SceneCtrl.SceneName.Main_Challenge, delegate() {
 			}, false);
-			string str = null;
 			LORMEMEX.StartLevel(mLevel);
 		}
 		else{

@@ -21,7 +21,6 @@ public class CameraCtrl : MonoBehaviour {
 
 	void Awake ()
 	{
-		var rightup = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
 		// Wider screens get a smaller limit: 16:9 gives 1 + (1.5 - 1.778) * 3.2 ≈ 0.11, 4:3 gives
 		// about 1.53, 3:2 gives exactly 1.
 		moveLimt = 1.0f + (1.5f - (float)Screen.width / (float)Screen.height) * 3.2f;

@@ -279,14 +279,13 @@ public class DateCtrl : MonoBehaviour
 
 	public static bool IsGiftPackage(string str)
 	{
-		string @string = PlayerPrefs.GetString("GiftPackage" + str);
-		return @string.Equals("true");
+		return PlayerPrefs.GetString("GiftPackage" + str).Equals("true");
 	}
 
 	private void OnEnable()
 	{
-		GameEventManager.ClearAll += new GameEventManager.GameEvent(this.ClearAll);
-		GameEventManager.CheckDate += new GameEventManager.GameEvent(this.CheckDate);
+		GameEventManager.ClearAll += ClearAll;
+		GameEventManager.CheckDate += CheckDate;
 	}
 
 	private void Update()
@@ -299,8 +298,8 @@ public class DateCtrl : MonoBehaviour
 
 	private void OnDisable()
 	{
-		GameEventManager.ClearAll -= new GameEventManager.GameEvent(this.ClearAll);
-		GameEventManager.CheckDate -= new GameEventManager.GameEvent(this.CheckDate);
+		GameEventManager.ClearAll -= ClearAll;
+		GameEventManager.CheckDate -= CheckDate;
 	}
 
 	private void ClearAll()

@@ -7,13 +7,13 @@ public class DestoryDelay : MonoBehaviour
 
 	private void OnEnable()
 	{
-		GameEventManager.ClearAll += new GameEventManager.GameEvent(this.ClearAll);
+		GameEventManager.ClearAll += ClearAll;
 		base.Invoke("DES", this.DelayTime);
 	}
 
 	private void OnDisable()
 	{
-		GameEventManager.ClearAll -= new GameEventManager.GameEvent(this.ClearAll);
+		GameEventManager.ClearAll -= ClearAll;
 	}
 
 	private void ClearAll()

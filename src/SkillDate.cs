@@ -140,15 +140,7 @@ public class SkillDate : MonoBehaviour
 			else
 			{
                 IfPay.SetActive(true);
-                iTween.ScaleTo(IfPay, iTween.Hash(new object[]
-                {
-                    "y",
-                    1,
-                    "time",
-                    0.2f,
-                    "easetype",
-                    iTween.EaseType.linear
-                }));
+                iTween.ScaleTo(IfPay, iTween.Hash("y", 1, "time", 0.2f, "easetype", iTween.EaseType.linear));
 			}
 		}
 		if (SkillDate.s == "stay")
@@ -161,15 +153,7 @@ public class SkillDate : MonoBehaviour
 			else
 			{
                 IfPay.SetActive(true);
-                iTween.ScaleTo(IfPay, iTween.Hash(new object[]
-                {
-                    "y",
-                    1,
-                    "time",
-                    0.2f,
-                    "easetype",
-                    iTween.EaseType.linear
-                }));
+                iTween.ScaleTo(IfPay, iTween.Hash("y", 1, "time", 0.2f, "easetype", iTween.EaseType.linear));
             }
 		}
 		if (SkillDate.s == "crash")
@@ -182,29 +166,13 @@ public class SkillDate : MonoBehaviour
 			else
 			{
                 IfPay.SetActive(true);
-                iTween.ScaleTo(IfPay, iTween.Hash(new object[]
-                {
-                    "y",
-                    1,
-                    "time",
-                    0.2f,
-                    "easetype",
-                    iTween.EaseType.linear
-                }));
+                iTween.ScaleTo(IfPay, iTween.Hash("y", 1, "time", 0.2f, "easetype", iTween.EaseType.linear));
             }
 		}
 		if (SkillDate.s == "power" && !PlayerPrefs.HasKey(SkillDate.s))
 		{
             IfPay.SetActive(true);
-            iTween.ScaleTo(IfPay, iTween.Hash(new object[] 
-            {
-                "y",
-                1,
-                "time",
-                0.2f,
-                "easetype",
-                iTween.EaseType.linear
-            }));
+            iTween.ScaleTo(IfPay, iTween.Hash("y", 1, "time", 0.2f, "easetype", iTween.EaseType.linear));
 		}
 		switch(GameAddSet.sdkState)
         {

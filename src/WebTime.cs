@@ -95,11 +95,9 @@ public class WebTime : MonoBehaviour {
 	}
 
 	public int GetDaysCountWithTwoStamp( string firstStamp , string twoStamp ) {
-		int result = 0;
 		// The cast truncates toward zero, so 1.9 days gives 1 and a negative gap under a day gives
 		// 0.
-		result = (int)(GetTimeWithTimeStamp(firstStamp) - GetTimeWithTimeStamp(twoStamp)).TotalDays;
-		return result;
+		return (int)(GetTimeWithTimeStamp(firstStamp) - GetTimeWithTimeStamp(twoStamp)).TotalDays;
 	}
 	
 }

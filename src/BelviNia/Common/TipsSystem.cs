@@ -15,9 +15,8 @@ namespace BelviNia.Common
 		SpriteRenderer image;
 		public Sprite[] images;
 
-		public void ShowTips(string name)
+		public void ShowTips(string tip)
 		{
-			string tip = name;
 			if (tipObj == null)
 			{
 				
@@ -45,17 +44,17 @@ namespace BelviNia.Common
 			tipObj.GetComponent<Tip>().Show(spriteIndex);
 		}
 
-		public void ShowTips(int name, Vector3 startPos)
+		public void ShowTips(int tipIndex, Vector3 startPos)
 		{
 			if (tipObj == null)
 			{
-				Init (name, startPos);
+				Init (tipIndex, startPos);
 			}
 			else
 			{
 				Destroy (tipObj);		
 
-				Init (name, startPos);
+				Init (tipIndex, startPos);
 			}
 		}
 
