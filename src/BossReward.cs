@@ -130,11 +130,10 @@ public class BossReward : MonoBehaviour {
 		}
 	}
 	
-	private void GetReward(tk2dUIItem n){
+	private void GetReward(tk2dUIItem bt){
 		// Item names carry a six-character prefix followed by the goal index, e.g. a name ending
 		// in 1 claims goal 1.
-		int Number = int.Parse(n.name.Remove(0,6));
-		switch (Number) {
+		switch (int.Parse(bt.name.Remove(0,6))) {
 			case (0):
 				if (!ButtonCtrl.bo_hard){
 					DateCtrl.BossReward[ChallengeChoose.StageN] ++;

@@ -309,11 +309,11 @@ public class ChallengeChoose : MonoBehaviour {
 	}
 	
 	//关卡选择
-	private IEnumerator StageClick(tk2dUIItem num){
+	private IEnumerator StageClick(tk2dUIItem bt){
 		
 		// Stage index comes from the button name after its first five characters, so button names
 		// must keep that prefix length.
-		int temNum = int.Parse(num.name.Remove(0, 5));
+		int temNum = int.Parse(bt.name.Remove(0, 5));
 		
 		LORMEMEX.Event("home_stage"+temNum);
 		
@@ -341,9 +341,9 @@ public class ChallengeChoose : MonoBehaviour {
 		
 		StageS0.SetActive(false);
 		//转向特殊关卡
-		if(int.Parse(num.name.Remove(0, 5)) >= 0){//回字形或阶梯
+		if(int.Parse(bt.name.Remove(0, 5)) >= 0){//回字形或阶梯
 			StageS0.SetActive(false);
-			StageLv[int.Parse(num.name.Remove(0, 5))].SetActive(true);
+			StageLv[int.Parse(bt.name.Remove(0, 5))].SetActive(true);
 		}
 		else{
 			StageS0.SetActive(true);

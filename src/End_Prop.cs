@@ -229,7 +229,7 @@ public class End_Prop : MonoBehaviour
     /// </summary>
     void PropBuy(tk2dUIItem bt)
     {
-        string s = bt.gameObject.name.ToString();
+        string s = bt.gameObject.name;
         // Buy-only mode only raises the stock count. Nothing gets equipped.
         if (StageM.activeSelf)		//购买
         {
@@ -397,29 +397,29 @@ public class End_Prop : MonoBehaviour
     {
         // The name must be three characters followed by the coin amount. Only 1000, 5300, 10600
         // and 22000 are accepted. Any other amount, or too few clovers, opens the clover shop.
-        int x = int.Parse(bt.name.Remove(0, 3));
-        if (x == 1000 && DateCtrl.Clover >= 10)
+        int coins = int.Parse(bt.name.Remove(0, 3));
+        if (coins == 1000 && DateCtrl.Clover >= 10)
         {
             DateCtrl.Clover -= 10;
-            DateCtrl.Coin += x;
+            DateCtrl.Coin += coins;
             LORMEMEX.Buy("coin1000",1,10);
         }
-        else if (x == 5300 && DateCtrl.Clover >= 50)
+        else if (coins == 5300 && DateCtrl.Clover >= 50)
         {
             DateCtrl.Clover -= 50;
-            DateCtrl.Coin += x;
+            DateCtrl.Coin += coins;
             LORMEMEX.Buy("coin5300",1,50);
         }
-        else if (x == 10600 && DateCtrl.Clover >= 100)
+        else if (coins == 10600 && DateCtrl.Clover >= 100)
         {
             DateCtrl.Clover -= 100;
-            DateCtrl.Coin += x;
+            DateCtrl.Coin += coins;
             LORMEMEX.Buy("coin10600",1,100);
         }
-        else if (x == 22000 && DateCtrl.Clover >= 200)
+        else if (coins == 22000 && DateCtrl.Clover >= 200)
         {
             DateCtrl.Clover -= 200;
-            DateCtrl.Coin += x;
+            DateCtrl.Coin += coins;
             LORMEMEX.Buy("coin22000", 1, 200);
         }
         else ShowShop();

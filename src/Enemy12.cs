@@ -182,12 +182,12 @@ public class Enemy12 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// p runs 0 to 99: under 40 turns left, 40 to 79 turns right, and 80 or more means no turn.
+	/// roll runs 0 to 99: under 40 turns left, 40 to 79 turns right, and 80 or more means no turn.
 	/// </summary>
-	void Action(float p){
-		if(p<40){
+	void Action(float roll){
+		if(roll<40){
 		     TurnL();
-		}else if(p<80){
+		}else if(roll<80){
 			 TurnR();
 		}
 	}

@@ -5,12 +5,12 @@ public class Enemy9 : MonoBehaviour {
 	private float speed_X;
 	private float speed_Y;
 	private float T_turn;
-	private tk2dSprite E;
+	private tk2dSprite sprite;
 	private int direction;
 
 	void Awake()
 	{
-		E = GetComponent<tk2dSprite>();
+		sprite = GetComponent<tk2dSprite>();
 	}
 
 	void OnEnable()
@@ -41,7 +41,7 @@ public class Enemy9 : MonoBehaviour {
 			{
 				speed_Y +=Time.deltaTime;
 			}
-			E.spriteId = 23;
+			sprite.spriteId = 23;
 		}
 		else
 		{
@@ -57,7 +57,7 @@ public class Enemy9 : MonoBehaviour {
 			{
 				speed_Y +=Time.deltaTime * 0.5f;
 			}
-			E.spriteId = 22;
+			sprite.spriteId = 22;
 		}
 
 		if (PlayerCtrl.bo_alive == true)

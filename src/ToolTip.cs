@@ -136,8 +136,8 @@ public class ToolTip : MonoBehaviour
     /// </summary>
     void PropBuy(tk2dUIItem bt)
     {
-        string a = bt.gameObject.name.ToString();
-        if (a == "slower")
+        string propName = bt.gameObject.name;
+        if (propName == "slower")
         {
             if (!End_Prop.bo_slower)
             {
@@ -152,7 +152,7 @@ public class ToolTip : MonoBehaviour
                     SceneCtrl.Instance.OpenScene(SceneCtrl.SceneName.Prop);
             }
         }
-        if (a == "shield")
+        if (propName == "shield")
         {
             if (!End_Prop.bo_shield)
             {
@@ -167,7 +167,7 @@ public class ToolTip : MonoBehaviour
                     SceneCtrl.Instance.OpenScene(SceneCtrl.SceneName.Prop);
             }
         }
-        if (a == "smaller")
+        if (propName == "smaller")
         {
             if (!End_Prop.bo_smaller)
             {
